@@ -1,0 +1,523 @@
+using System;
+using SkiaSharp;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Data;
+using System.Drawing;
+using System.Drawing.Design;
+using System.Drawing.Drawing2D;
+using System.Windows.Forms;
+using System.Windows.Forms.Design;
+using DAL;
+using Microsoft.Win32;
+using System.Resources;
+using System.Reflection;
+using LabelEditing;
+using ThoughtWorks.QRCode.Codec;
+
+namespace LS2.Class
+{
+    /// <summary>
+    /// One square resize handle. Rect is where it was last painted, and hit-testing uses it.
+    /// </summary>
+    public class labelcorneritem
+    {
+        public Color CanvasColor
+        {
+            get
+            {
+                return canvasColor;
+            }
+            set
+            {
+                canvasColor = value;
+            }
+        }
+        public Color LockedColor
+        {
+            get
+            {
+                return lockedColor;
+            }
+            set
+            {
+                lockedColor = value;
+            }
+        }
+        public Boolean Visible
+        {
+            get
+            {
+                return visible;
+            }
+            set
+            {
+                visible = value;
+            }
+        }
+        public Cursor Cr
+        {
+            get
+            {
+                return cr;
+            }
+            set
+            {
+                cr = value;
+            }
+        }
+        public int Index
+        {
+            get
+            {
+                return index;
+            }
+            set
+            {
+                index = value;
+            }
+        }
+        public Rectangle Rect
+        {
+            get
+            {
+                return rect;
+            }
+        }
+        /// <summary>
+        /// Locked equal to 1 paints with LockedColor; any other value paints with CanvasColor. The
+        /// outline uses the same rectangle, so it reaches one pixel past the fill on the right and
+        /// bottom.
+        /// </summary>
+        public void execute(int left,int top,int size,Graphics e,int Locked)
+        {
+            // Until execute has run, Rect is empty, and the handle can never be hit.
+            rect = new Rectangle(left, top, size, size);
+            SolidBrush myBrush = null;
+            if (Locked == 1)
+                myBrush = new SolidBrush(LockedColor);
+            else
+                myBrush = new SolidBrush(CanvasColor);
+            Pen myPen = new Pen(Color.Black, 1);
+            e.FillRectangle(myBrush, rect);
+            e.DrawRectangle(myPen, rect);
+        }
+        private int index = 0;
+        private Rectangle rect;
+        private Boolean visible = false;
+        private Color canvasColor = Color.GreenYellow;
+        private Color lockedColor = Color.LightGray;
+        private Cursor cr;
+    }
+
+    /// <summary>
+    /// Eight handles with Index 1 to 8. Handles 1 and 8, 3 and 6, 2 and 7, and 4 and 5 share a
+    /// cursor.
+    /// </summary>
+    public class labelcorneritems
+    {
+        List<labelcorneritem> buttons = new List<labelcorneritem>();
+        public labelcorneritems()
+        {
+            Add(1, Cursors.SizeNWSE);
+            Add(2, Cursors.SizeNS);
+            Add(3, Cursors.SizeNESW);
+            Add(4, Cursors.SizeWE);
+            Add(5, Cursors.SizeWE);
+            Add(6, Cursors.SizeNESW);
+            Add(7, Cursors.SizeNS);
+            Add(8, Cursors.SizeNWSE);
+        }
+        void Add(int id, Cursor cr)
+        {
+            labelcorneritem corneritem = new labelcorneritem();
+            corneritem.Index = id;
+            corneritem.Cr = cr;
+            buttons.Add(corneritem);
+        }
+        /// <summary>
+        /// Left and top edges are inside; right and bottom edges are outside.
+        /// </summary>
+        private Boolean PtInRect(Rectangle Rect, Point P)
+        {
+            return
+            P.X >= Rect.Left && P.X < Rect.Right &&
+             P.Y >= Rect.Top && P.Y < Rect.Bottom;
+        }
+        /// <summary>
+        /// index is a list position counted from 0, so Items(0) is the handle whose Index is 1.
+        /// </summary>
+        public labelcorneritem Items(int index)
+        {
+            return (labelcorneritem)buttons[index];
+        }
+        /// <summary>
+        /// Returns the first handle in list order that contains p, or null if none does.
+        /// </summary>
+        public labelcorneritem InRect(Point p)
+        {
+            labelcorneritem tmpCorneritem = null;
+            for (int i = 0; i < buttons.Count; i++)
+            {
+                tmpCorneritem = (labelcorneritem)buttons[i];
+                if (PtInRect(tmpCorneritem.Rect, p))
+                {
+                    return tmpCorneritem;
+                }
+            }
+            return null;
+        }
+    }
+    /// <summary>
+    /// The constructor takes width before height, the opposite of the field order.
+    /// </summary>
+    public struct fontRecord
+    {
+        public FontOption option;
+        public int height;
+        public int width;
+        public fontRecord(FontOption mode, int w, int h) { option = mode; height = h; width = w; }
+    }
+
+    /// <summary>
+    /// Character cell sizes per FontOption, read from the [FontSize] section of the current
+    /// language file.
+    /// </summary>
+    public class LabelFontDef
+    {
+        /// <summary>
+        /// Slots 0 to 19 are addressed by ini key. Unfilled slots keep width 0, height 0 and option
+        /// (FontOption)0.
+        /// </summary>
+        fontRecord[] fonts = new fontRecord[20];
+
+        public LabelFontDef()
+        {
+            try
+            {
+                string currentlyLanguage = Pub.CurrentlyLanguage;
+                inifiles ff = new inifiles(currentlyLanguage);
+                string[] fontitems = ff.GetIdents("FontSize");
+                if (fontitems != null)
+                {
+                    int fl = fontitems.Length;
+                    for (int i = 0; i < fl; i++)
+                    {
+                        // Keys must be integers. A non-numeric key throws and ends loading through
+                        // the catch below, and entries read so far are kept.
+                        int id = Convert.ToInt32(fontitems[i].ToString());
+                        string v;
+                        // A key above 19 stops the whole loop, not just that entry. A negative key
+                        // throws an index error.
+                        if (id > 19) return;
+                        v = ff.IniReadValue("FontSize", fontitems[i].ToString(), "");
+                        if (v == string.Empty)
+                            continue;
+                        // Values have the form WIDTHxHEIGHT, so "12x24" gives width 12 and height
+                        // 24. A value without 'x' throws on vv[1].
+                        string[] vv = v.Split(new char[] { 'x' });//先分割数据
+                        fonts[id] = new fontRecord((FontOption)id, Convert.ToInt32(vv[0].Trim()), Convert.ToInt32(vv[1].Trim()));
+                    }
+                }
+            }
+            catch (Exception e)
+            {
+                MessageBox.Show(e.Message);
+            }
+        }
+
+        /// <summary>
+        /// Sets w and h to the size the caption needs; the incoming values never survive. Each
+        /// Max/Min pair ends at the measured bound: w 50 against a bound of 40 gives 50, then 40.
+        /// </summary>
+        public void AdjustFont(int id,FontOption mode, Font font, string caption,LabelEddy shapeeddy, ref int w, ref int h)
+        {
+            EditorItem e = new EditorItem();
+            // These label modes are measured with SkiaSharp, and the rest use GDI+ or the bitmap
+            // fonts. Only the non-Skia path swaps w and h for 90 and 270 degree rotation.
+            if (Pub.labelmodeIndex==3 || Pub.labelmodeIndex == 4 || Pub.labelmodeIndex == 5 || Pub.labelmodeIndex == 6 || Pub.labelmodeIndex == 7 || Pub.labelmodeIndex == 8|| Pub.labelmodeIndex==12 || Pub.labelmodeIndex==13)
+            {
+                SKPaint paint = new SKPaint();
+                paint.TextSize = font.Size;
+                // These item ids are measured with Pub.numberTypeface.
+                if (id == 9302 || id == 9303 || id == 9304 || id == 9305 || id == 9320 || id == 9322 ||id==9324)
+                {
+                    paint.Typeface = Pub.numberTypeface;
+                }
+                else
+                {
+                    paint.Typeface = Pub.defaultTypeface;
+                }
+                
+                string[] strs = caption.Split(new string[] { "\r\n" }, StringSplitOptions.None);
+                var size = paint.MeasureText(caption);
+                SKFontMetrics fontMetrics = paint.FontMetrics;
+                float fontHeight = (fontMetrics.Descent - fontMetrics.Ascent)*strs.Length;//字符串的高度
+                // MeasureText gets the whole caption, so the width is split evenly over the lines.
+                // 300 pixels over 3 lines gives 100, plus 13 padding. Height is one line's
+                // ascent-to-descent span times the line count, plus 6.
+                w = Math.Max(w, (int)size/strs.Length + 13);
+                h = Math.Max(h, (int)fontHeight + 6);
+                w = Math.Min(w, (int)size/strs.Length + 13);
+                h = Math.Min(h, (int)fontHeight + 6);
+            }
+            else
+            {
+                if (id == 7031)
+                {
+                    Bitmap image = new Bitmap(1024, 1024);
+                    Graphics g;
+                    g = Graphics.FromImage(image);
+                    SizeF size1 = g.MeasureString(caption, font);
+                    w = Math.Max(w, (int)size1.Width + 5);
+                    h = Math.Max(h, (int)size1.Height + 1);
+                    w = Math.Min(w, (int)size1.Width + 5);
+                    h = Math.Min(h, (int)size1.Height + 1);
+                }
+                else
+                {
+                    fontRecord fr = GetFont(mode);
+                    // Colours come from a fresh EditorItem, not from the item being sized. Only
+                    // the bitmap's size is used.
+                    Bitmap bm = e.DrawFont(mode, caption, (BackgroundColor)e.Background, (ForegroundColor)e.Foreground);
+                    w = Math.Max(w, bm.Width);
+                    h = Math.Max(h, bm.Height);
+                    w = Math.Min(w, bm.Width);
+                    h = Math.Min(h, bm.Height);
+                    // A bitmap smaller than one character cell is enlarged to that cell.
+                    if (fr.width > w)
+                    {
+                        w = fr.width;
+                    }
+                    if (fr.height > h)
+                    {
+                        h = fr.height;
+                    }
+                }
+                if (shapeeddy == LabelEddy.Eddy90 || shapeeddy == LabelEddy.Eddy270)
+                {
+                    int tmp = w;
+                    w = h;
+                    h = tmp;
+                }
+            }
+        }
+        
+        public void AdjustFont1(int id,FontOption mode, Font font, string caption, LabelEddy shapeeddy, ref int w, ref int h)
+        {
+            // && binds tighter than ||, so this is true for any mode outside 0, 1, 2, 9, 10 and
+            // 11, and also for id 7031 in every mode.
+            if (Pub.labelmodeIndex != 0 && Pub.labelmodeIndex != 1 && Pub.labelmodeIndex != 2 && Pub.labelmodeIndex != 9 && Pub.labelmodeIndex != 10 && Pub.labelmodeIndex != 11 || id== 7031)
+            {
+                Bitmap image=null;
+                Graphics g=null;
+                if (image == null)
+                {
+                    image = new Bitmap(1024, 1024);
+                    g = Graphics.FromImage(image);
+                }
+                EditorItem d = new EditorItem();
+                SizeF size = g.MeasureString(caption, font);
+                d.SetRect((int)size.Width + 1, (int)size.Height + 1);
+                w = Math.Max(w, (int)size.Width + 1);
+                h = Math.Max(h, (int)size.Height + 1);
+                w = Math.Min(w, (int)size.Width + 1);
+                h = Math.Min(h, (int)size.Height + 1);
+            }
+            else
+            {
+                fontRecord fr = GetFont(mode);
+                EditorItem e = new EditorItem();
+                Bitmap bm = e.DrawFont(mode, caption, (BackgroundColor)e.Background, (ForegroundColor)e.Foreground);
+                w = Math.Max(w, bm.Width);
+                h = Math.Max(h, bm.Height);
+                w = Math.Min(w, bm.Width);
+                h = Math.Min(h, bm.Height);
+                if (fr.width > w)
+                {
+                    w = fr.width;
+                }
+                if (fr.height > h)
+                {
+                    h = fr.height;
+                }
+                if (shapeeddy == LabelEddy.Eddy90 || shapeeddy == LabelEddy.Eddy270)
+                {
+                    int tmp = w;
+                    w = h;
+                    h = tmp;
+                }
+            }
+        }
+        /// <summary>
+        /// Height gets one pixel beyond the rendered QR bitmap, while width matches the bitmap.
+        /// </summary>
+        public void AdjustQRCode(ref int w, ref int h)
+        {
+            EditorItem e = new EditorItem();
+            Bitmap bm = e.DrawQRCode();
+            w = Math.Max(w, bm.Width);
+            h = Math.Max(h, bm.Height + 1);
+            w = Math.Min(w, bm.Width);
+            h = Math.Min(h, bm.Height + 1);
+        }
+        /// <summary>
+        /// Returns the first slot whose option matches, or slot 0 if none does. Unfilled slots have
+        /// option 0, so a lookup for that value can return an empty record.
+        /// </summary>
+        public fontRecord GetFont(FontOption mode)
+        {
+            for (int i = 0; i < fonts.Length; i++)
+            {
+                if (fonts[i].option == mode)
+                {
+                    return fonts[i];
+                }
+            }
+            return fonts[0];
+        }
+        /// <summary>
+        /// Gives how many cells of this font fit in width, at least 1, so width 100 with cell width
+        /// 12 gives 8. Returns 0 when no slot matches. A matching slot with width 0 throws
+        /// DivideByZeroException.
+        /// </summary>
+        public int GetWidth(FontOption mode, int width)
+        {
+            for (int i = 0; i < fonts.Length; i++)
+            {
+                if (fonts[i].option == mode)
+                {
+                    return Math.Max(width / fonts[i].width, 1);
+                }
+            }
+            return 0;
+        }
+        /// <summary>
+        /// Same as GetWidth, applied to height. A matching cell height of 0 throws.
+        /// </summary>
+        public int GetHeight(FontOption mode, int height)
+        {
+            for (int i = 0; i < fonts.Length; i++)
+            {
+                if (fonts[i].option == mode)
+                {
+                    return Math.Max(height / fonts[i].height, 1);
+                }
+            }
+            return 0;
+        }
+    }
+
+    /// <summary>
+    /// Looks up the property-grid caption under [SR] by key, with base.DisplayName passed as the
+    /// default. The language file is fixed when the attribute is constructed, and it is read again
+    /// on every DisplayName call.
+    /// </summary>
+    public class SRDisplayNameAttribute : DisplayNameAttribute
+    {
+        private string DisplayKey = "";
+        private inifiles inifile1 = null;
+        public SRDisplayNameAttribute(string displaykey)
+        {
+            DisplayKey = displaykey;
+            inifile1 = new inifiles(Pub.CurrentlyLanguage);
+        }
+
+        public override string DisplayName
+        {
+            get
+            {
+                return inifile1.IniReadValue("SR", DisplayKey, base.DisplayName);
+            }
+        }
+    }
+
+    /// <summary>
+    /// Same lookup for the description text, with base.Description as the default.
+    /// </summary>
+    public class SRDescriptionAttribute : DescriptionAttribute
+    {
+        private string DescriptionKey = "";
+        private inifiles inifile1 = null;
+        public SRDescriptionAttribute(string descriptionKey)
+        {
+            DescriptionKey = descriptionKey;
+            inifile1 = new inifiles(Pub.CurrentlyLanguage);
+        }
+
+        public override string Description
+        {
+            get
+            {
+                return inifile1.IniReadValue("SR", DescriptionKey, base.Description);
+            }
+        }
+    }
+
+    /// <summary>
+    /// Drop-down editor offering the items that GetConvertList puts in _list.
+    /// </summary>
+    public abstract class MyEditor : UITypeEditor
+    {
+        public abstract void GetConvertList();
+        public List<object> _list = null;
+
+        /// <summary>
+        /// GetConvertList runs from this base constructor, before any derived constructor body.
+        /// Overrides may fill _list but must not rely on fields set in that body.
+        /// </summary>
+        public MyEditor()
+        {
+            _list = new List<object>();
+            GetConvertList();
+        }
+
+        //获取编辑器样式         
+        public override UITypeEditorEditStyle GetEditStyle(ITypeDescriptorContext context)
+        {
+            // We will show a dropdown menu 
+            return UITypeEditorEditStyle.DropDown;
+        }
+
+        //编辑值
+        public override object EditValue(ITypeDescriptorContext context, IServiceProvider provider, object value)
+        {
+            // The value is held in an anonymous wrapper that the handler below replaces. Closing
+            // without a new selection returns the original value.
+            object d = new { value = value };
+            IWindowsFormsEditorService svc =
+                (IWindowsFormsEditorService)provider.GetService(typeof(IWindowsFormsEditorService));
+            // Without the editor service, the value comes back unchanged.
+            if (svc != null)
+            {
+                ComboBox comboBox = new ComboBox();
+                comboBox.Items.AddRange(_list.ToArray());
+                // A value not found in the list gives index -1, which leaves nothing selected.
+                comboBox.SelectedIndex = comboBox.Items.IndexOf(d.GetType().GetProperty("value").GetValue(d));
+                comboBox.SelectedIndexChanged += delegate (object s, EventArgs e)
+                {
+                    d = new { value = comboBox.SelectedItem };
+                };
+                // DropDownControl blocks until the drop-down closes, so d holds the final choice
+                // when it returns.
+                svc.DropDownControl(comboBox);
+            }
+            return d.GetType().GetProperty("value").GetValue(d);
+        }
+    }
+
+    /// <summary>
+    /// Maps 0 and 1 to the positions of "No" and "Yes" in Pub.systemstringdefine1, not to the words
+    /// themselves.
+    /// </summary>
+    public class PropertyGridBoolItem : ComboboxItemTypeConvert
+    {
+
+        public override void GetConvertHash()
+        {
+            _hash.Add(0, Pub.systemstringdefine1.IndexOf("No"));
+            _hash.Add(1, Pub.systemstringdefine1.IndexOf("Yes"));
+
+        }
+    }
+}
