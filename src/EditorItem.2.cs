@@ -5,8 +5,6 @@ using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
 using System.Drawing.Printing;
 using System.ComponentModel;
-using DAL;
-using static LS2.Class.PrintMsg;
 
 namespace LS2.Class
 {

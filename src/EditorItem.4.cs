@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.IO;
 using System.Text;
-using BarcodeLib;
 using System.Windows.Forms;
 using LS2.Class;
 using ThoughtWorks.QRCode.Codec;

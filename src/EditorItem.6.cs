@@ -1,6 +1,5 @@
 namespace LS2.Class
 {
-	using DAL;
 	using System;
 	using System.Collections.Generic;
 	using System.Drawing;

@@ -1,10 +1,5 @@
-using DAL;
 using LS2.Class;
-using LS2.Classfileuser.UserSource;
 using LS2.frm;
-using LS2.frm.GraphicEditor.clsGraphicEditor.Class;
-using LS2.frm.GraphicEditor.clsGraphicEditor.drivers.print.Class;
-using LS2.frm.GraphicEditor.GraphicEditor_FunForm;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -8,11 +8,9 @@ using System.Drawing.Design;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using System.Windows.Forms.Design;
-using DAL;
 using Microsoft.Win32;
 using System.Resources;
 using System.Reflection;
-using LabelEditing;
 using ThoughtWorks.QRCode.Codec;
 
 namespace LS2.Class
@@ -518,6 +516,241 @@ namespace LS2.Class
             _hash.Add(0, Pub.systemstringdefine1.IndexOf("No"));
             _hash.Add(1, Pub.systemstringdefine1.IndexOf("Yes"));
 
+        }
+    }
+}
+
+namespace LS2.Class
+{
+    /// <summary>
+    /// 标签上的一个元素：字段、构造与各分部文件共用的成员。
+    /// </summary>
+    public partial class EditorItem : Attribute, IComparable<EditorItem>
+    {
+        #region 变量
+        /// <summary>
+        /// 元素目录与字体定义只读一次，所有元素共用
+        /// </summary>
+        private static Element ele1 = new Element();
+        private static LabelFontDef labelfef = new LabelFontDef();
+        private static CFont cfont1 = new CFont();
+        private static QRCodeEncoder barcode1 = new QRCodeEncoder();
+
+        private labelcorneritems labelcorner = new labelcorneritems();
+        private QuanotraEncoding encoding = new QuanotraEncoding();
+
+        private int id = 0;
+        private int type = 0;
+        private int property = 0;
+        private int property2 = 0;
+        private int x = 0;
+        private int y = 0;
+        private int width = 0;
+        private int height = 0;
+        private int oldx = 0;
+        private int oldy = 0;
+        private int oldwidth = 0;
+        private int oldheight = 0;
+        private int labelwidth = 0;
+        private int labelheight = 0;
+        private float coefficient = 1.0f;
+        private int itemindex = 0;
+        private int olditem = 0;
+        private int flag1 = 0;
+        private int flag2 = 0;
+        private int horizontalCnt = 0;
+        private int verticalCnt = 0;
+
+        private string caption = "";
+        private string name = "";
+        private string displayname = "";
+        private string imagefile = "";
+        private Bitmap imagemap = null;
+        private Font font = new Font("Arial", 12f);
+        private int fontsize = 12;
+        private FontOption fonttype = FontOption.Font0;
+        private int fontthickness = 0;
+        private int fontpropbold = 0;
+        private int fontpropreverse = 0;
+        private int fixheight = 0;
+        private int autoline = 0;
+        private bool isbold = false;
+        private bool strikeout = false;
+        private bool printunit = false;
+        private bool isprint = true;
+        private bool locked = false;
+        private bool islabelcorneritemuse = true;
+
+        private SelectOption option = SelectOption.soNULL;
+        private LabelDataOption labeloption = LabelDataOption.ldoNULL;
+        private PackageDataOption pdataoption = PackageDataOption.pdoNULL;
+        private DesignOption designoption = DesignOption.doDesign;
+        private HorizontalOption horizontalAlign = HorizontalOption.hoLeft;
+        private VerticalOption verticalAlign = VerticalOption.hoCenter;
+        private BackgroundColor background = BackgroundColor.bgTransparent;
+        private ForegroundColor foreground = ForegroundColor.fgBlack;
+        private BackgroundColor epbackground = BackgroundColor.bgWhite;
+        private ForegroundColor epforeground = ForegroundColor.fgBlack;
+        private int regions = 0;
+        private LabelEddy shapeeddy = LabelEddy.Eddy0;
+        private EddyOption eddy = EddyOption.eo0;
+        private EddyOption b_eddy = EddyOption.eo0;
+        private FrameOption frame = FrameOption.foNULL;
+        private FillOption fill = FillOption.None;
+        private ShapeOption shape = ShapeOption.Rectangle;
+        private LineSizeOption linesize = LineSizeOption.Line1;
+        private int rows = 2;
+        private int cols = 2;
+
+        private BarcodeTypeOption barcodetype = BarcodeTypeOption.Barcode;
+        private BarcodeSizeOption barcodesize = BarcodeSizeOption.WidthInt;
+        private BarcodeHeightSize barcodeheight = BarcodeHeightSize.barcode_height0;
+        private TwoDimensionCodeSizeOption twodimensioncode = TwoDimensionCodeSizeOption.opSize3;
+        private XGCodeVerOption xgtwodimensioncodever = XGCodeVerOption.Ver1;
+        private XGCodeSizeOption xgtwodimensioncodesize = XGCodeSizeOption.Size2;
+
+        private TimeFormatOption timeformat = TimeFormatOption.NULL;
+        private DateFormatOption dateformat = DateFormatOption.NULL;
+        private int dateformatchar = 0;
+        private MonthFormatOption monthformat = MonthFormatOption.Monthformat1;
+        private HoursClockFormatOption hoursclock = HoursClockFormatOption.hcf24;
+        private PriceStyleOption pricestyle = PriceStyleOption.NoDecimal;
+        private int thousandsplit = 0;
+        private int textformat = 0;
+        private TextSplitTypeOption textsplittype = TextSplitTypeOption.tstoNULL;
+        private int textsplitchar = 0;
+        private PrefixionZeroOption prefixionzero = PrefixionZeroOption.pzPrint;
+        private Advert advertnumber = Advert.Number0;
+        private ExtNum extendnumber = ExtNum.Number0;
+        private int textNo = 0;
+        private int imageno = 0;
+        private int stretch = 0;
+        private PropertyPeriods visibles = new PropertyPeriods();
+        #endregion
+
+        #region 属性
+        [Browsable(false)]
+        public Rectangle Rect
+        {
+            get { return new Rectangle(x, y, width, height); }
+        }
+        [Browsable(false)]
+        public int Type
+        {
+            get { return type; }
+            set { type = value; }
+        }
+        [Browsable(false)]
+        public int Property
+        {
+            get { return property; }
+            set { property = value; }
+        }
+        [Browsable(false)]
+        public int Property2
+        {
+            get { return property2; }
+            set { property2 = value; }
+        }
+        [Browsable(false)]
+        public SelectOption Option
+        {
+            get { return option; }
+            set { option = value; }
+        }
+        [Browsable(false)]
+        public LabelDataOption Labeloption
+        {
+            get { return labeloption; }
+            set { labeloption = value; }
+        }
+        [Browsable(false)]
+        public PropertyPeriods Visibles
+        {
+            get { return visibles; }
+            set { visibles = value; }
+        }
+        [SRDisplayName("EditorItemFontSize")]
+        [Editor(typeof(PropertyGridComboxItemFontSize), typeof(UITypeEditor))]
+        [SRDescription("EditorItemFontSizeSize")]
+        public float FontSize
+        {
+            get { return font.Size; }
+            set
+            {
+                font = new Font(font.FontFamily, value, font.Style);
+                fontsize = (int)value;
+                PrintRefresh();
+            }
+        }
+        #endregion
+
+        /// <summary>
+        /// 点是否在元素内（左、上边在内，右、下边在外）
+        /// </summary>
+        public bool PtInRect(Point p)
+        {
+            return Rect.Contains(p);
+        }
+
+        /// <summary>
+        /// 按形状画出元素的轮廓
+        /// </summary>
+        public void displayshape(Graphics e, Pen pen)
+        {
+            if (shape == ShapeOption.Ellipse)
+                e.DrawEllipse(pen, Rect);
+            else
+                e.DrawRectangle(pen, Rect);
+        }
+
+        /// <summary>
+        /// 与编辑器背景同色或透明的画笔颜色改为黑色，免得边框看不见
+        /// </summary>
+        public Color CheckPenColor(Color color, labeleditor editor)
+        {
+            if (color.A == 0 || (editor != null && color.ToArgb() == editor.BackColor.ToArgb()))
+                return Color.Black;
+            return color;
+        }
+
+        /// <summary>
+        /// 在编辑器上画出元素，选中时再画 8 个控制点
+        /// </summary>
+        public void Display(Graphics g, labeleditor editor)
+        {
+            Pen blackPen = new Pen(Color.Black, 1);
+            if (pdataoption == PackageDataOption.pdoNULL)
+                blackPen.DashStyle = DashStyle.Dot;
+            if (labeloption == LabelDataOption.ldoTable)
+            {
+                drawTable(g, editor);
+            }
+            else if (labeloption == LabelDataOption.ldoImage || labeloption == LabelDataOption.ldoPicture)
+            {
+                if (imagemap != null)
+                    g.DrawImage(imagemap, Rect);
+                else
+                    displayshape(g, blackPen);
+            }
+            else if (barcodetype == BarcodeTypeOption.QRCode || barcodetype == BarcodeTypeOption.GS1QR || barcodetype == BarcodeTypeOption.GS1MATRIX)
+            {
+                g.DrawImage(DrawQRCode(), Rect.Location);
+            }
+            else
+            {
+                DisplayString(g, editor, blackPen);
+            }
+            if (option == SelectOption.soSelected && islabelcorneritemuse)
+            {
+                int size = 6;
+                int[] xs = { Rect.Left, Rect.Left + Rect.Width / 2, Rect.Right, Rect.Left, Rect.Right, Rect.Left, Rect.Left + Rect.Width / 2, Rect.Right };
+                int[] ys = { Rect.Top, Rect.Top, Rect.Top, Rect.Top + Rect.Height / 2, Rect.Top + Rect.Height / 2, Rect.Bottom, Rect.Bottom, Rect.Bottom };
+                for (int i = 0; i < 8; i++)
+                {
+                    labelcorner.Items(i).execute(xs[i] - size / 2, ys[i] - size / 2, size, g, Locked);
+                }
+            }
         }
     }
 }

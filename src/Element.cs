@@ -6,7 +6,6 @@ using System.Text;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.Windows.Forms;
-using LS2.DAL.Utility;
 
 namespace LS2.Class
 {

@@ -5,10 +5,8 @@ using System.Drawing.Design;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using System.Windows.Forms.Design;
-using DAL;
 using Microsoft.Win32;
 using System.Resources;
-using LabelEditing;
 using ThoughtWorks.QRCode.Codec;
 using System.Text;
 

@@ -1,0 +1,9 @@
+using System;
+using System.Windows.Forms;
+
+namespace LS2.frm
+{
+    public class frmMain : Form
+    {
+    }
+}
