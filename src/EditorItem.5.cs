@@ -550,7 +550,7 @@ namespace LS2.Class
         /// <summary>
         /// Decodes the Base64 into the temp folder as &lt;name&gt;_bg32.bmp and overwrites any
         /// earlier file of that name. The temp folder must already exist. The Bitmap is loaded from
-        /// that file, so the file stays open while the image is in use.
+        /// that file's bytes.
         /// </summary>
         public string SetImageData(string value, string imagename)
         {
@@ -563,7 +563,7 @@ namespace LS2.Class
             if (File.Exists(bmpimagefile))
             {
                 imagefile = bmpimagefile;
-                imagemap = new Bitmap(imagefile);
+                imagemap = new Bitmap(new MemoryStream(File.ReadAllBytes(imagefile)));
             }
             return bmpimagefile;
         }

@@ -101,7 +101,7 @@ namespace LS2.Class
 							// source. The File.Exists check above runs on the unconverted path.
 							File.Copy(text2.Replace("/",@"\"), text3, true);
 							this.imagefile = text3;
-							this.imagemap = new Bitmap(this.imagefile);
+							this.imagemap = new Bitmap(new MemoryStream(File.ReadAllBytes(this.imagefile)));
 						}
 					}
 				}

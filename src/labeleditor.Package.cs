@@ -85,9 +85,20 @@ namespace LS2.Class
             return converter.ConvertTo24bppTo1bpp(bmp);
         }
 
+        /// <summary>
+        /// 经文件流保存 BMP（路径可含反斜杠）
+        /// </summary>
+        private void SaveBmp(Bitmap bmp, string filename)
+        {
+            using (FileStream fs = new FileStream(filename, FileMode.Create))
+            {
+                bmp.Save(fs, ImageFormat.Bmp);
+            }
+        }
+
         public void PackageMap(string filename)
         {
-            To1bpp(DrawLabel(PackageDataOption.pdoPackage)).Save(filename, ImageFormat.Bmp);
+            SaveBmp(To1bpp(DrawLabel(PackageDataOption.pdoPackage)), filename);
         }
 
         /// <summary>
@@ -149,7 +160,7 @@ namespace LS2.Class
         {
             foreach (EditorItem item in LogoItems())
             {
-                To1bpp(new Bitmap(item.Imagemap)).Save(dir + "0.lf.logo" + item.Property.ToString("00") + ".lm", ImageFormat.Bmp);
+                SaveBmp(To1bpp(new Bitmap(item.Imagemap)), dir + "0.lf.logo" + item.Property.ToString("00") + ".lm");
             }
         }
 
@@ -158,7 +169,7 @@ namespace LS2.Class
             Directory.CreateDirectory(dir);
             foreach (EditorItem item in LogoItems())
             {
-                new Bitmap(item.Imagemap).Save(dir + "logo" + item.Property.ToString("00") + ".bmp", ImageFormat.Bmp);
+                SaveBmp(item.Imagemap, dir + "logo" + item.Property.ToString("00") + ".bmp");
             }
         }
     }
