@@ -111,6 +111,7 @@ namespace LS2.frm
         private void Label_OnSelect(object sender, EventArgs e)
         {
             propertyGrid1.SelectedObject = sender;
+            propertyGrid1.Refresh();
         }
 
         private void tabControl1_SelectedIndexChanged(object sender, EventArgs e)
