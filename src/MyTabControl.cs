@@ -548,7 +548,6 @@ namespace LS2.Class
                     e.Graphics.DrawRectangle(p, imagerect); //画边框
                 }
                
-                e.Graphics.Dispose();              
                
             }
             catch (Exception)
