@@ -505,8 +505,7 @@ namespace LS2.Class
     }
 
     /// <summary>
-    /// Maps 0 and 1 to the positions of "No" and "Yes" in Pub.systemstringdefine1, not to the words
-    /// themselves.
+    /// Maps 0 and 1 to the texts that Pub.systemstringdefine1 gives for "No" and "Yes".
     /// </summary>
     public class PropertyGridBoolItem : ComboboxItemTypeConvert
     {
