@@ -240,10 +240,11 @@ namespace LS2.Class
             // 先看是否按在选中元素的控制点上
             foreach (EditorItem item in labelitems)
             {
-                if (item.Option == SelectOption.soSelected && item.IslabelcorneritemUse && item.GetLabelCorner(e.Location) != null)
+                labelcorneritem corner = item.GetLabelCorner(e.Location);
+                if (item.Option == SelectOption.soSelected && item.IslabelcorneritemUse && corner != null)
                 {
                     dragitem = item;
-                    dragcorner = item.GetLabelCorner(e.Location);
+                    dragcorner = corner;
                     dragrect = item.Rect;
                     return;
                 }
