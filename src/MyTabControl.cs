@@ -267,12 +267,12 @@ namespace LS2.Class
             }
         }
         /// <summary>
-        /// Returns the label to its unscaled size before saving, but only from an enlarged state; a
-        /// reduced page with coefficient 0.5 is left as is.
+        /// Returns the label to its unscaled size before saving, from an enlarged or a reduced
+        /// state alike.
         /// </summary>
         public void SaveReduce()
         {
-            if (coefficient > 1)
+            if (coefficient != 1)
             {
                 if (!(label == null) & !(hRule == null) & !(fRule == null))
                 {
@@ -445,6 +445,13 @@ namespace LS2.Class
                                 this.TabPages.Remove(page2.Pagetab);
                             }
                         }
+                    }
+                    // Removing the selected page does not always show the page left selected or
+                    // raise SelectedIndexChanged (Mono keeps the index when the first page goes).
+                    if (SelectedTab != null)
+                    {
+                        SelectedTab.Show();
+                        OnSelectedIndexChanged(EventArgs.Empty);
                     }
                 }
             }

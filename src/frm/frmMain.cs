@@ -30,8 +30,8 @@ namespace LS2.frm
             file.DropDownItems.Add("Save...", null, Save_Click);
             file.DropDownItems.Add("Exit", null, delegate { Close(); });
             ToolStripMenuItem view = new ToolStripMenuItem("View");
-            view.DropDownItems.Add("Zoom in", null, delegate { if (CurrentPage != null) CurrentPage.Zoom(); });
-            view.DropDownItems.Add("Zoom out", null, delegate { if (CurrentPage != null) CurrentPage.Reduce(); });
+            view.DropDownItems.Add("Zoom in", null, delegate { if (CurrentPage != null) CurrentPage.Zoom(); propertyGrid1.Refresh(); });
+            view.DropDownItems.Add("Zoom out", null, delegate { if (CurrentPage != null) CurrentPage.Reduce(); propertyGrid1.Refresh(); });
             menu.Items.Add(file);
             menu.Items.Add(view);
 
@@ -40,7 +40,7 @@ namespace LS2.frm
             treeView1.NodeMouseDoubleClick += new TreeNodeMouseClickEventHandler(treeView1_NodeMouseDoubleClick);
             propertyGrid1.Dock = DockStyle.Right;
             propertyGrid1.Width = 300;
-            propertyGrid1.PropertyValueChanged += delegate { if (CurrentPage != null) CurrentPage.Label.Invalidate(); };
+            propertyGrid1.PropertyValueChanged += new PropertyValueChangedEventHandler(propertyGrid1_PropertyValueChanged);
             tabControl1.Dock = DockStyle.Fill;
             tabControl1.SelectedIndexChanged += new EventHandler(tabControl1_SelectedIndexChanged);
 
@@ -114,6 +114,16 @@ namespace LS2.frm
             propertyGrid1.Refresh();
         }
 
+        private void propertyGrid1_PropertyValueChanged(object s, PropertyValueChangedEventArgs e)
+        {
+            if (CurrentPage == null)
+                return;
+            CurrentPage.Label.Invalidate();
+            // 标签版本变了，目录按新版本重新列出
+            if (e.ChangedItem.PropertyDescriptor.Name == "LVersion")
+                ShowPage(CurrentPage);
+        }
+
         private void tabControl1_SelectedIndexChanged(object sender, EventArgs e)
         {
             ShowPage(CurrentPage);
@@ -168,6 +178,8 @@ namespace LS2.frm
         {
             string ext = Path.GetExtension(filename).ToLower();
             page.FileName = filename;
+            // 元素按当前缩放写出，存文件前先回到 100%
+            page.SaveReduce();
             if (ext == ".gz")
             {
                 string name = filename.Substring(0, filename.Length - 3);
@@ -180,7 +192,6 @@ namespace LS2.frm
                 string dir = Application.StartupPath + "/tbz";
                 Directory.Delete(dir, true);
                 Directory.CreateDirectory(dir + "/res");
-                page.SaveReduce();
                 tabControl1.SaveToFileTbz(page, filename, page.Pagetab.Text.Trim());
             }
             else
@@ -204,7 +215,10 @@ namespace LS2.frm
             SaveFileDialog dlg = new SaveFileDialog();
             dlg.Filter = "Label file|*.tbl|Text label file|*.txt|Compressed label file|*.gz|Scale package|*.tbz";
             if (dlg.ShowDialog() == DialogResult.OK)
+            {
                 SaveFile(CurrentPage, dlg.FileName);
+                propertyGrid1.Refresh();
+            }
         }
     }
 }

@@ -125,6 +125,19 @@ namespace LS2.Tests
                 Assert.Equal(1, tabs.TabCount);
                 Assert.Single(tabs.Pages);
                 Assert.Equal(0, tabs.Pages[0].labelmodeIndex);
+
+                // closing the selected first page with another one behind it shows that one
+                Pub.labelmodeIndex = 4;
+                form.NewPage();
+                tabs.SelectedIndex = 0;
+                tabs.Refresh();
+                Application.DoEvents();
+                box = (Rectangle)typeof(MyTabControl).GetField("imagerect", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(tabs);
+                down.Invoke(tabs, new object[] { tabs, new MouseEventArgs(MouseButtons.Left, 1, box.X + box.Width / 2, box.Y + box.Height / 2, 0) });
+                Application.DoEvents();
+                Assert.Equal(4, tabs.Pages[0].labelmodeIndex);
+                Assert.Equal(4, Pub.labelmodeIndex);
+                Assert.True(tabs.Pages[0].Label.Visible);
             }
             finally
             {

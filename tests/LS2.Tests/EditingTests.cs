@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using LS2.Class;
@@ -111,6 +112,30 @@ namespace LS2.Tests
 
                 Assert.Same(label, form.Grid.SelectedObject);
                 Assert.Equal(new[] { "LVersion", "PagerOrientation", "Eddy", "Option", "IsGridLine", "IsShowLine" }, Rows(label));
+            }
+        }
+
+        [Fact]
+        public void LabelVersionChangedInGridListsThatVersionsGroups()
+        {
+            using (frmMain form = new frmMain())
+            {
+                form.Show();
+                Application.DoEvents();
+                // the grid sets a value it is given as the drop-down's text through its row
+                List<GridItem> rows = new List<GridItem> { (GridItem)typeof(PropertyGrid).GetProperty("RootGridItem", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form.Grid) };
+                for (int i = 0; i < rows.Count; i++)
+                {
+                    rows.AddRange(rows[i].GridItems.Cast<GridItem>());
+                }
+                GridItem version = rows.Single(r => r.PropertyDescriptor != null && r.PropertyDescriptor.Name == "LVersion");
+                version.GetType().GetMethod("SetValue").Invoke(version, new object[] { Pub.systemstringdefine1.IndexOf("lvOLDLabel"), null });
+
+                Element catalogue = new Element();
+                catalogue.LoadLanguage();
+                TreeView tree = form.Controls.OfType<TreeView>().Single();
+                Assert.Equal(catalogue.Where(g => g.LVersion == LabelVersion.lvOLDLabel).Select(g => g.Caption), tree.Nodes.Cast<TreeNode>().Select(n => n.Text));
+                Assert.Same(form.CurrentPage.Label.LabelItems, form.Grid.SelectedObject);
             }
         }
 

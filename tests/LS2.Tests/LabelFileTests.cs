@@ -64,8 +64,10 @@ namespace LS2.Tests
                 using (frmMain form = new frmMain())
                 {
                     MyTabPage page = BuildLabel(form, dir);
+                    page.Zoom();
 
                     form.SaveFile(page, dir + "/label.tbl");
+                    Assert.Equal(1f, page.Coefficient);
                     MyTabPage opened = form.OpenFile(dir + "/label.tbl");
 
                     Assert.NotSame(page, opened);
@@ -90,8 +92,10 @@ namespace LS2.Tests
                 using (frmMain form = new frmMain())
                 {
                     MyTabPage page = BuildLabel(form, dir);
+                    page.Reduce();
 
                     form.SaveFile(page, dir + "/label.gz");
+                    Assert.Equal(1f, page.Coefficient);
                     Assert.True(File.Exists(dir + "/label.gz"));
                     Assert.False(File.Exists(dir + "/label"));
                     MyTabPage opened = form.OpenFile(dir + "/label.gz");
