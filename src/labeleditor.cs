@@ -9,7 +9,7 @@ namespace LS2.Class
 {
     /// <summary>
     /// 标签编辑器：画出标签上的元素，用鼠标选择、移动、改变大小，读写标签文件并生成打印包。
-    /// 元素按当前缩放比例保存坐标，所以写文件时再除以比例。
+    /// 元素按当前缩放比例保存坐标，所以写文件前先由 MyTabPage.SaveReduce 回到比例 1。
     /// </summary>
     public partial class labeleditor : UserControl
     {
