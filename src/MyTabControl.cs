@@ -366,10 +366,10 @@ namespace LS2.Class
         /// <param name="y">纵坐标</param>
         private void getselectpage(int x, int y)
         {
-            // Hit-tests against each page's stored Rect, which is captured once when the page is
-            // added and not refreshed afterwards.
+            // Hit-tests against each page's Rect, refreshed here as closing a tab moves the others.
             for (int i = 0; i < pages.Count;i++)
             {
+                pages[i].Rect = GetTabRect(i);
                 PageWidth = pages[i].Rect.Width;
                if (x > pages[i].Rect.Left && x < pages[i].Rect.Right && y > pages[i].Rect.Top && y < pages[i].Rect.Bottom)
                {
@@ -390,14 +390,13 @@ namespace LS2.Class
             CurPoint.Y = e.Y;
             oldselectpage = selectpage;
             getselectpage(x, y);
-            // Converts the mouse position to an offset within the hovered tab by assuming all tabs
-            // share one width; with no tab hovered selectpage is -1 and the width is added back
-            // instead.
-            x -= PageWidth * selectpage;
+            // Converts the mouse position to an offset within the hovered tab; with no tab hovered
+            // selectpage is -1 and x stays as it is.
+            x -= selectpage >= 0 ? pages[selectpage].Rect.Left : 0;
             oldisCheckCloseImage = isCheckCloseImage;
-            // The close box hot area is a 15 pixel square starting 32 pixels into the tab and 3
-            // pixels down.
-            isCheckCloseImage = x > 32 && x < 32 + 15 && y > 3 && y < 3 + 15;
+            // The close box hot area is the 15 pixel square OnDrawItem draws 18 pixels in from the
+            // tab's right edge and 3 pixels down.
+            isCheckCloseImage = x > PageWidth - 18 && x < PageWidth - 18 + CLOSE_SIZE && y > 3 && y < 3 + CLOSE_SIZE;
             // Repaints only when the hovered tab or the close box hover state changes, to avoid
             // redrawing on every mouse move.
             if (oldselectpage != selectpage || oldisCheckCloseImage != isCheckCloseImage)
@@ -417,21 +416,21 @@ namespace LS2.Class
                 int y = e.Y;
                 CurPoint.X = e.X;
                 CurPoint.Y = e.Y;
-                // imagerect holds the close box of whichever tab was painted last, not necessarily
-                // the selected tab.
-                bool bfind = (x > imagerect.X && x < imagerect.Right && y > imagerect.Y && y < imagerect.Bottom);//当点击x时 bfind = true
+                // The close box of the tab under the mouse, where OnDrawItem draws it.
+                getselectpage(x, y);
+                bool bfind = selectpage >= 0 && x > pages[selectpage].Rect.Right - 18 && x < pages[selectpage].Rect.Right - 18 + CLOSE_SIZE && y > 3 && y < 3 + CLOSE_SIZE;//当点击x时 bfind = true
                 if (bfind)
                 {
-                    MyTabPage page = Pages[SelectedIndex];
+                    MyTabPage page = Pages[selectpage];
                     // These template types are removed one tab at a time; any other type removes
                     // every page that shares its LabelGUID, walking backwards so removals do not
                     // shift unvisited indexes.
                     if (page.Label.LabelTempletType == "PromoPrice" || page.Label.LabelTempletType == "MemberPrice"
-                        || page.Label.LabelTempletType == "OutOfStock"||page.Label.LabelTempletType =="MultiPrice")
+                        || page.Label.LabelTempletType == "Stockout"||page.Label.LabelTempletType =="MultiPrice")
                     {
-                        pages.RemoveAt(SelectedIndex);
-                        SelectedTab.Controls.Clear();
-                        this.TabPages.Remove(SelectedTab);
+                        pages.Remove(page);
+                        page.Pagetab.Controls.Clear();
+                        this.TabPages.Remove(page.Pagetab);
                     }
                     else
                     {
@@ -548,11 +547,16 @@ namespace LS2.Class
                     // OnMouseMove.
                     imagerect = new Rectangle(myTabRect.X, 3, CLOSE_SIZE, CLOSE_SIZE);
                     e.Graphics.DrawImage(Image2, imagerect);                   
+                    Image2.Dispose();
                     p = null;
                     p = new Pen(Color.FromName("Gray"), 1.0f);
                     if (isCheckCloseImage && selectpage == e.Index)
+                    {
+                       p.Dispose();
                        p = new Pen(Color.Yellow, 2.0f);
+                    }
                     e.Graphics.DrawRectangle(p, imagerect); //画边框
+                    p.Dispose();
                 }
                
                
@@ -575,7 +579,7 @@ namespace LS2.Class
             page.Height = height;
             pages.Insert(index + 1, page);
             TabPages.Insert(index + 1, page.Pagetab);
-            page.Rect = GetTabRect(Controls.Count - 1);
+            page.Rect = GetTabRect(index + 1);
             SelectTab(page.Pagetab);
             return page;
         }
@@ -773,7 +777,7 @@ namespace LS2.Class
                 string bkPathTbl = Application.StartupPath + "\\LabelPreview\\" + (e.LabelIndex + 1) + ".tbl"; // 保存1~13打印标签模板文件
                 e.Label.SaveToFile(bkPathTbl);
                 e.Label.Package(bkPathLf);
-                e.Label.Package(bkPathLm);
+                e.Label.PackageMap(bkPathLm);
                 e.Label.PackageLogo(Application.StartupPath + "\\LabelPreview\\Logo\\");
             }
 

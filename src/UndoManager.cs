@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 namespace LS2.Class
@@ -16,8 +17,8 @@ namespace LS2.Class
 
         public event UndoEvent Onundo;
         /// <summary>
-        /// Raises nothing while the list is empty. At index 0 only redo is offered, at the last
-        /// index only undo, and in between both.
+        /// Raises nothing while the list is empty. At index 0 only redo is offered, with redoList
+        /// empty only undo, and otherwise both.
         /// </summary>
         private void Printevent()
         {
@@ -28,7 +29,7 @@ namespace LS2.Class
                 {
                     o = UndoOption.uoRedo;
                 }
-                else if (index == Count - 1)
+                else if (redoList.Count == 0)
                 {
                     o = UndoOption.uoUndo;
                 }
@@ -51,6 +52,9 @@ namespace LS2.Class
             EditorItems i = new EditorItems();
             i.Assign(items);
             Add(i);
+            // A new edit starts a new branch of history: what was undone can no longer be redone.
+            redoList.Clear();
+            index2 = 0;
             index = Count - 1;//游标总序列依次加1，下一次撤销时重做的标签下标对应之前序列的标签
 
             Printevent();
@@ -115,13 +119,12 @@ namespace LS2.Class
             }
             if (index2 < redoList.Count)
             {
-                // The event is raised before the snapshot moves back, so it reflects the position
-                // before the redo.
-                Printevent();
                 items = redoList[index2];
                 Add(redoList[index2]);
-                index++;
+                index = Count - 1;
                 redoList.RemoveAt(index2);
+                // The event is raised after the snapshot moves back, so it reflects the redo.
+                Printevent();
             }
             else
             {
@@ -139,7 +142,7 @@ namespace LS2.Class
             index++;
             if (index >= Count)
             {
-                index = Count - 1;
+                index = Math.Max(Count - 1, 0);
             }
             if (index < Count)
             {

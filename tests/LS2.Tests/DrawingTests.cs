@@ -126,18 +126,36 @@ namespace LS2.Tests
                 Assert.Single(tabs.Pages);
                 Assert.Equal(0, tabs.Pages[0].labelmodeIndex);
 
+                // the clicked tab's close box closes that tab alone, not the selected one, and a
+                // stock-out page alone, not the others of its template
+                Action<int> close = i =>
+                {
+                    Rectangle tab = tabs.GetTabRect(i);
+                    down.Invoke(tabs, new object[] { tabs, new MouseEventArgs(MouseButtons.Left, 1, tab.Right - 11, 10, 0) });
+                    Application.DoEvents();
+                };
+                Pub.labelmodeIndex = 4;
+                form.NewPage();
+                tabs.Pages[1].Label.LabelGUID = tabs.Pages[0].Label.LabelGUID;
+                tabs.Pages[1].Label.LabelTempletType = "Stockout";
+                tabs.SelectedIndex = 0;
+                close(1);
+                Assert.Single(tabs.Pages);
+                Assert.Equal(0, tabs.Pages[0].labelmodeIndex);
+
                 // closing the selected first page with another one behind it shows that one
                 Pub.labelmodeIndex = 4;
                 form.NewPage();
                 tabs.SelectedIndex = 0;
-                tabs.Refresh();
-                Application.DoEvents();
-                box = (Rectangle)typeof(MyTabControl).GetField("imagerect", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(tabs);
-                down.Invoke(tabs, new object[] { tabs, new MouseEventArgs(MouseButtons.Left, 1, box.X + box.Width / 2, box.Y + box.Height / 2, 0) });
-                Application.DoEvents();
+                close(0);
                 Assert.Equal(4, tabs.Pages[0].labelmodeIndex);
                 Assert.Equal(4, Pub.labelmodeIndex);
                 Assert.True(tabs.Pages[0].Label.Visible);
+
+                // with no page left a click where a close box was does nothing
+                close(0);
+                down.Invoke(tabs, new object[] { tabs, new MouseEventArgs(MouseButtons.Left, 1, box.X + box.Width / 2, box.Y + box.Height / 2, 0) });
+                Assert.Empty(tabs.Pages);
             }
             finally
             {

@@ -88,6 +88,7 @@ namespace LS2.Tests
                     Assert.False(tbz.ContainsKey("0.cr"));
                     Assert.True(File.Exists(preview + ".lf"));
                     Assert.True(File.Exists(preview + ".tbl"));
+                    Assert.Equal(tbz["0.lm"], File.ReadAllBytes(preview + ".lm"));
 
                     byte[] lf = tbz["0.lf"];
                     byte[] record = new byte[21];

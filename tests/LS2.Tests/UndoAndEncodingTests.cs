@@ -31,8 +31,26 @@ namespace LS2.Tests
             Assert.Equal(2, undo.Prior()[0].X);
             Assert.Equal(3, undo.Next()[0].X);
 
+            // a new edit after an undo drops what could be redone
+            undo.Prior();
+            undo.Back(Snapshot(4));
+            Assert.Null(undo.Next());
+
+            // the event tells what is offered after each step
+            UndoOption offered = UndoOption.uoNULL;
+            undo.Onundo += (sender, option) => offered = option;
+            undo.Prior();
+            Assert.Equal(UndoOption.uoUndoRedo, offered);
+            undo.Prior();
+            Assert.Equal(UndoOption.uoRedo, offered);
+            undo.Next();
+            Assert.Equal(UndoOption.uoUndoRedo, offered);
+
             UndoManager single = new UndoManager();
+            Assert.Null(single.Next1());
             single.Back(Snapshot(1));
+            Assert.Null(single.Prior());
+            Assert.Equal(1, single.Next()[0].X);
             Assert.Null(single.Prior());
         }
 

@@ -87,7 +87,7 @@ namespace ClassLibrary.Class
         {
             try
             {
-                PreviewTemplateFileResponseModel itemPreviewTemplateFileResponseModel = new PreviewTemplateFileResponseModel();
+                PreviewTemplateFileResponseModel itemPreviewTemplateFileResponseModel = null;
                 // The leading "?" is required because CreateURI appends parameters verbatim.
                 // DevType is sent as TerminalType, and a new RequestId is made on every upload.
                 var requestId = "?RequestId=" + Guid.NewGuid().ToString() + "&Language=zh-Hans&TerminalType=" + DevType;
@@ -110,8 +110,8 @@ namespace ClassLibrary.Class
                         return null;
                     }
                 }
-                // If SendFileRequest returned null, this is the empty model built above rather
-                // than null. A non-OK status or an exception returns null.
+                // If SendFileRequest returned null, this is null too, as after a non-OK status or an
+                // exception.
                 return itemPreviewTemplateFileResponseModel;
             }
             catch (Exception ex)
@@ -247,8 +247,8 @@ namespace ClassLibrary.Class
         {
             try
             {
-                var client = new System.Net.Http.HttpClient();
-                var request = new System.Net.Http.HttpRequestMessage(System.Net.Http.HttpMethod.Post, uri);
+                using var client = new System.Net.Http.HttpClient();
+                using var request = new System.Net.Http.HttpRequestMessage(System.Net.Http.HttpMethod.Post, uri);
                 // Only the empty string skips the Authorization header. Login relies on this
                 // because it calls without a token.
                 if (auth != "")
