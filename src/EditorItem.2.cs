@@ -785,12 +785,13 @@ namespace LS2.Class
             set
             {
                 // If the path does not exist, the name is still stored but the previous bitmap and
-                // size stay. When the file loads, the item takes the image's pixel size. A Bitmap
-                // built from a file keeps that file open for as long as it lives.
+                // size stay. When the file loads, the item takes the image's pixel size. The Bitmap
+                // is built from the file's bytes, so the file is not held open. The previous bitmap
+                // is not disposed: copies made by Assign may still share it.
                 imagefile = value;
                 if (File.Exists(imagefile))
                 {
-                    imagemap = new Bitmap(imagefile);
+                    imagemap = new Bitmap(new MemoryStream(File.ReadAllBytes(imagefile)));
                     Width = imagemap.Width;
                     Height = imagemap.Height;
                 }

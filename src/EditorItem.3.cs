@@ -132,12 +132,14 @@ namespace LS2.Class
             // index in pcol2.
             for (int i = 0; i < cols - 1; i++)
             {
-                g.DrawLine(new System.Drawing.Pen(System.Drawing.Brushes.Black, (int)this.linesize), pcol1[i], pcol2[i]);
+                using (System.Drawing.Pen linePen = new System.Drawing.Pen(System.Drawing.Brushes.Black, (int)this.linesize))
+                    g.DrawLine(linePen, pcol1[i], pcol2[i]);
             }
 
             for (int i = 0; i < rows - 1; i++)
             {
-                g.DrawLine(new System.Drawing.Pen(System.Drawing.Brushes.Black, (int)this.linesize), prow1[i], prow2[i]);
+                using (System.Drawing.Pen linePen = new System.Drawing.Pen(System.Drawing.Brushes.Black, (int)this.linesize))
+                    g.DrawLine(linePen, prow1[i], prow2[i]);
             }
 
 
@@ -290,6 +292,7 @@ namespace LS2.Class
                         if (shape == ShapeOption.Rectangle) gTemp.FillRectangle(bgBrush, new System.Drawing.Rectangle(0, 0, bitmaptemp.Width, bitmaptemp.Height));
                         else if (shape == ShapeOption.Ellipse) gTemp.FillEllipse(bgBrush, new System.Drawing.Rectangle(0, 0, bitmaptemp.Width, bitmaptemp.Height));
 
+                        bitmaptemp2.Dispose();
                         // These ids are drawn as prices using the price style and strikeout
                         // settings. Every other id is drawn as plain text.
                         if (this.id == 9302 || this.id == 9303 || this.id == 9304 || this.id == 9305 || this.id == 9320 || this.id == 9322 || this.id == 9324)//价格
@@ -535,6 +538,7 @@ namespace LS2.Class
                         else if (shape == ShapeOption.Ellipse) gTemp.FillEllipse(bgBrush, new System.Drawing.Rectangle(0, 0, bitmaptemp.Width, bitmaptemp.Height));
 
 
+                        bitmaptemp2.Dispose();
                         if (this.id == 9302 || this.id == 9303 || this.id == 9304 || this.id == 9305 || this.id == 9320 || this.id == 9322 || this.id == 9324)//价格
                         {
                             bitmaptemp2 = DrawPriceWithSkia(this.Caption, font.Size, skcolor, (int)pricestyle, strikeout);
@@ -658,10 +662,12 @@ namespace LS2.Class
                                     RowOffset = font.Size * 2 / 12;
 
                                 gtemp.DrawString(Caption, font, blackBrush, new System.Drawing.RectangleF(0, RowOffset, mark.Width, mark.Height), sf);
+                                gtemp.Dispose();
                             }
                         }
                         else
                         {
+                            mark.Dispose();
                             mark = this.DrawFont((FontOption)this.Fonttype, this.Caption, this.background, this.foreground);
                         }
 
@@ -754,6 +760,8 @@ namespace LS2.Class
                         g.DrawImage(mark, new System.Drawing.Point(tempX, tempY));
                         g.Dispose();
                         e.DrawImage(bitmaptemp, new System.Drawing.Point(this.Rect.X, this.Rect.Y));
+                        mark.Dispose();
+                        bitmaptemp.Dispose();
                         // These ids also get the two strike lines prepared above. They are drawn
                         // directly on the label so they are not clipped to the text bitmap.
                         if (this.id == 3003 || this.id == 3004)
@@ -813,6 +821,8 @@ namespace LS2.Class
                                     break;
                             }
                             e.DrawImage(bitmaptemp, new System.Drawing.Point(this.Rect.Left, this.Rect.Top));
+                            gTemp.Dispose();
+                            bitmaptemp.Dispose();
                         }
                     }
                     break;
@@ -881,17 +891,17 @@ namespace LS2.Class
                     // truncation.
                     float topx = paint.MeasureText(text);
                     var fm = paint.FontMetrics;
-                    // Each line is Descent minus Ascent tall, and Ascent is negative. For example,
-                    // Ascent -10 and Descent 3 give 13 pixels per line, so 3 lines give a 39 pixel
-                    // surface. Lines are spaced by FontSpacing, which also includes leading, so
-                    // the last line can be cut off.
+                    // Each line is Descent minus Ascent tall, and Ascent is negative. Lines are
+                    // spaced by FontSpacing, which also includes leading, so the surface is one
+                    // line tall plus FontSpacing for every further line. For example, Ascent -10,
+                    // Descent 3 and FontSpacing 15 give 13 + 2 * 15 = 43 pixels for 3 lines.
                     float textheight = fm.Descent - fm.Ascent;
                     // The baseline of the first line is placed at -Ascent so the tallest glyphs
                     // touch the top edge.
                     float starty = -fm.Ascent;
                     // Empty text gives a zero-width surface. SKSurface.Create then returns null
                     // and the null reference lands in the catch block.
-                    SKImageInfo imageInfo = new SKImageInfo((int)topx + 1, (int)textheight * chars.Length);
+                    SKImageInfo imageInfo = new SKImageInfo((int)topx + 1, (int)(textheight + paint.FontSpacing * (chars.Length - 1)));
                     using (SKSurface surface = SKSurface.Create(imageInfo))
                     {
                         //画布
@@ -910,9 +920,10 @@ namespace LS2.Class
                         //输出
                         using (SKImage image = surface.Snapshot())
                         using (SKData data = image.Encode(SKEncodedImageFormat.Png, 100)) //把它变成一个图像（Bitmap）对象
-                        using (MemoryStream mStream = new MemoryStream(data.ToArray()))
                         {
-                            Bitmap bitmapresult = new Bitmap(mStream);
+                            // The stream is not disposed: GDI+ reads the image from it for as
+                            // long as the returned Bitmap lives.
+                            Bitmap bitmapresult = new Bitmap(new MemoryStream(data.ToArray()));
                             return bitmapresult;
                         }
                     }

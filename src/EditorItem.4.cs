@@ -142,7 +142,9 @@ namespace LS2.Class
                             // stays transparent where nothing was drawn.
                             using (SKData datanew = image.Encode(SKEncodedImageFormat.Png, 100))
                             {
-                                using (MemoryStream memStream = new MemoryStream(datanew.ToArray()))
+                                // The stream stays open: GDI+ reads the image from it for as
+                                // long as the returned Bitmap lives.
+                                MemoryStream memStream = new MemoryStream(datanew.ToArray());
                                 {
                                     Bitmap bmp = new Bitmap(memStream); //gethbitmap只会创建24位bmp
                                     return bmp;
@@ -219,8 +221,8 @@ namespace LS2.Class
             float actualHeight = height / font.FontFamily.GetLineSpacing(font.Style) * font.FontFamily.GetCellAscent(font.Style);
 
             // The decimals use two thirds of the main size, rounded to two places. A size of 24
-            // gives 16, and a size of 10 gives 6.67. This Font is never disposed in the shown
-            // code.
+            // gives 16, and a size of 10 gives 6.67. This Font is disposed after the last
+            // DrawString.
             Font font02 = new Font(font.Name, (float)Math.Round(font.Size / 1.5, 2), font.Style);
             float width02 = g.MeasureString(PriceTemp2, font02, 1500, StringFormat.GenericTypographic).Width;
 
@@ -276,6 +278,7 @@ namespace LS2.Class
                 // baselines coincide. It is also pulled 2 pixels left toward the dot.
                 g.DrawString(PriceTemp2, font02, brush, new PointF(x + width - 2.0f, y + actualHeight - actualHeight02), StringFormat.GenericTypographic);
             }
+            font02.Dispose();
 
             // The return value is a character count, with the dot included, not a width. "12.50"
             // returns 5.
@@ -404,14 +407,14 @@ namespace LS2.Class
                 case FontOption.Font8:
                     if (!hzFlag)
                     {
-                        // This case draws 8x24 glyphs into a bitmap only 16 high before stretching
-                        // it to 32x24 per character.
-                        Bitmap bmpz = DrawString2bmp("8x24", caption, new Size(8 * stringlength, 16), StringAlignment.Near, fontthickness == 1, bc, fc);
+                        // This case draws 8x24 glyphs before stretching them to 32x24 per
+                        // character.
+                        Bitmap bmpz = DrawString2bmp("8x24", caption, new Size(8 * stringlength, 24), StringAlignment.Near, fontthickness == 1, bc, fc);
                         bmp = new Bitmap(bmpz, new Size(32 * stringlength, 24));
                     }
                     else
                     {
-                        Bitmap bmpz = DrawString2bmp("24x24", caption, new Size(16 * stringlength, 16), StringAlignment.Near, fontthickness == 1, bc, fc);
+                        Bitmap bmpz = DrawString2bmp("24x24", caption, new Size(24 * stringlength, 24), StringAlignment.Near, fontthickness == 1, bc, fc);
                         bmp = new Bitmap(bmpz, new Size(48 * stringlength, 24));
                     }
                     break;

@@ -3,6 +3,7 @@ using SkiaSharp;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
+using System.Linq;
 using System.Drawing;
 using System.Drawing.Design;
 using System.Drawing.Drawing2D;
@@ -99,6 +100,8 @@ namespace LS2.Class
             Pen myPen = new Pen(Color.Black, 1);
             e.FillRectangle(myBrush, rect);
             e.DrawRectangle(myPen, rect);
+            myBrush.Dispose();
+            myPen.Dispose();
         }
         private int index = 0;
         private Rectangle rect;
@@ -248,15 +251,16 @@ namespace LS2.Class
                 }
                 
                 string[] strs = caption.Split(new string[] { "\r\n" }, StringSplitOptions.None);
-                var size = paint.MeasureText(caption);
+                var size = strs.Max(s => paint.MeasureText(s));
                 SKFontMetrics fontMetrics = paint.FontMetrics;
-                float fontHeight = (fontMetrics.Descent - fontMetrics.Ascent)*strs.Length;//字符串的高度
-                // MeasureText gets the whole caption, so the width is split evenly over the lines.
-                // 300 pixels over 3 lines gives 100, plus 13 padding. Height is one line's
-                // ascent-to-descent span times the line count, plus 6.
-                w = Math.Max(w, (int)size/strs.Length + 13);
+                float fontHeight = (fontMetrics.Descent - fontMetrics.Ascent) + paint.FontSpacing * (strs.Length - 1);//字符串的高度
+                paint.Dispose();
+                // The widest line sets the width, plus 13 padding. Height is one line's
+                // ascent-to-descent span plus the line spacing for every further line, as the
+                // text is drawn, plus 6.
+                w = Math.Max(w, (int)size + 13);
                 h = Math.Max(h, (int)fontHeight + 6);
-                w = Math.Min(w, (int)size/strs.Length + 13);
+                w = Math.Min(w, (int)size + 13);
                 h = Math.Min(h, (int)fontHeight + 6);
             }
             else
@@ -267,6 +271,8 @@ namespace LS2.Class
                     Graphics g;
                     g = Graphics.FromImage(image);
                     SizeF size1 = g.MeasureString(caption, font);
+                    g.Dispose();
+                    image.Dispose();
                     w = Math.Max(w, (int)size1.Width + 5);
                     h = Math.Max(h, (int)size1.Height + 1);
                     w = Math.Min(w, (int)size1.Width + 5);
@@ -316,6 +322,8 @@ namespace LS2.Class
                 }
                 EditorItem d = new EditorItem();
                 SizeF size = g.MeasureString(caption, font);
+                g.Dispose();
+                image.Dispose();
                 d.SetRect((int)size.Width + 1, (int)size.Height + 1);
                 w = Math.Max(w, (int)size.Width + 1);
                 h = Math.Max(h, (int)size.Height + 1);

@@ -722,7 +722,7 @@ namespace LS2.Class
 
             //OLD LABEL FORMAT 6
             tElementItems = this.Add(ElementLabelType.eltOLDLabel6, "Image", 13, 0, LabelVersion.lvOLDLabel);
-            tElementItems.Add(90030, (int)ISOElement.ImageData, 0, "traceImage", "", 0, ppbar1.IndexOf(ElementLabelType.eltOLDLabel5), true, 50, 30, LabelDataOption.ldoImage, true);
+            tElementItems.Add(90030, (int)ISOElement.ImageData, 0, "traceImage", "", 0, ppbar1.IndexOf(ElementLabelType.eltOLDLabel6), true, 50, 30, LabelDataOption.ldoImage, true);
         }
         /// <summary>
         /// Static, so every Element instance reads and writes the same flag.

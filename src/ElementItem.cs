@@ -192,10 +192,13 @@ namespace LS2.Class
                 imagefile = value;
                 if (File.Exists(imagefile))
                 {
-                    if (Pub.labelmodeIndex < 7 && Pub.labelmodeIndex == 9 && Pub.labelmodeIndex == 10)
+                    if (imagemap != null)
+                        imagemap.Dispose();
+                    if (Pub.labelmodeIndex < 7 || Pub.labelmodeIndex == 9 || Pub.labelmodeIndex == 10)
                     {
                         Bitmap sbmp = new Bitmap(imagefile);
                         imagemap = ConvertTo24bppTo1bpp(sbmp);
+                        sbmp.Dispose();
                         imagefile = Application.StartupPath + "\\temp\\" + DateTime.Now.ToString("yyyyMMddHHmmssfff") + "_1bit.bmp";
                         imagemap.Save(imagefile);
                     }

@@ -305,6 +305,10 @@ namespace LS2.Class
             return true;
         }
 
+        /// <summary>
+        /// Reads five BCD bytes yy MM dd HH mm, the count 5 form of DataToBufferDateTime. As in
+        /// BufferToDataDate the year is counted from 2000.
+        /// </summary>
         private bool DataBufferDateTime(ref DateTime value, Byte[] Buf, int offset, int count)
         {
             String m_BufferToDataDateyear = System.Convert.ToString(Buf[offset], 16);
@@ -312,7 +316,7 @@ namespace LS2.Class
             String m_BufferToDataDateday = System.Convert.ToString(Buf[offset + 2], 16);
             String m_BufferToDataTimehour = System.Convert.ToString(Buf[offset + 3], 16);
             String m_BufferToDataTimemin = System.Convert.ToString(Buf[offset + 4], 16);
-            value = new DateTime(System.Convert.ToInt32(m_BufferToDataDateyear, 10), System.Convert.ToInt32(m_BufferToDataDatemonth, 10), System.Convert.ToInt32(m_BufferToDataDateday, 10),
+            value = new DateTime(System.Convert.ToInt32(m_BufferToDataDateyear, 10) + 2000, System.Convert.ToInt32(m_BufferToDataDatemonth, 10), System.Convert.ToInt32(m_BufferToDataDateday, 10),
                 System.Convert.ToInt32(m_BufferToDataTimehour, 10), System.Convert.ToInt32(m_BufferToDataTimemin, 10), 0);
 
             return true;
@@ -387,7 +391,7 @@ namespace LS2.Class
                             case DataType.dtDATETIME:
                                 {
                                     DateTime dtime = new DateTime(2000, 12, 30);
-                                    if (DataBufferTime(ref dtime, buf, offset, count))
+                                    if (DataBufferDateTime(ref dtime, buf, offset, count))
                                     {
                                         value = dtime;
                                         return true;

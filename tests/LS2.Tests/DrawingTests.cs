@@ -58,6 +58,21 @@ namespace LS2.Tests
             return new[] { inside, outside };
         }
 
+        private static bool SamePixels(Bitmap a, Bitmap b)
+        {
+            for (int y = 0; y < a.Height; y++)
+            {
+                for (int x = 0; x < a.Width; x++)
+                {
+                    if (a.Size != b.Size || a.GetPixel(x, y) != b.GetPixel(x, y))
+                    {
+                        return false;
+                    }
+                }
+            }
+            return true;
+        }
+
         /// <summary>
         /// A main window whose first page has the catalogue element id added (as a double-click
         /// in the catalogue does) and moved to (x, y).
@@ -186,6 +201,12 @@ namespace LS2.Tests
                 int[] dark = CountDark(PaintLabel(form.CurrentPage.Label), item.Rect);
                 Assert.True(dark[0] > 0, "no text drawn inside the item");
                 Assert.Equal(0, dark[1]);
+
+                // Font8 stretches whole glyphs: 8x24 ones as Font2 draws them, 24x24 ones as Font6.
+                BackgroundColor bg = (BackgroundColor)item.Background;
+                ForegroundColor fg = (ForegroundColor)item.Foreground;
+                Assert.True(SamePixels(new Bitmap(item.DrawFont(FontOption.Font2, "9g", bg, fg), new Size(64, 24)), item.DrawFont(FontOption.Font8, "9g", bg, fg)));
+                Assert.True(SamePixels(item.DrawFont(FontOption.Font6, "中", bg, fg), item.DrawFont(FontOption.Font8, "中", bg, fg)));
             }
             finally
             {
@@ -206,6 +227,17 @@ namespace LS2.Tests
                 int[] dark = CountDark(PaintLabel(form.CurrentPage.Label), item.Rect);
                 Assert.True(dark[0] > 0, "no text drawn inside the item");
                 Assert.Equal(0, dark[1]);
+
+                // Several lines: the widest sets the width, and the last is cut no more than a
+                // single line is (an empty line after it shows how much was cut).
+                Func<string, int> ink = caption =>
+                {
+                    item.Caption = caption;
+                    item.Fonttype = item.Fonttype;
+                    return CountDark(PaintLabel(form.CurrentPage.Label), item.Rect)[0];
+                };
+                Assert.True(ink("WWWWWWWW\r\ng") > ink("WWWWWWWW"));
+                Assert.Equal(ink("g\r\n") - ink("g"), ink("g\r\ng\r\ng\r\n") - ink("g\r\ng\r\ng"));
             }
             finally
             {

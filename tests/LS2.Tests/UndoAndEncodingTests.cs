@@ -62,6 +62,11 @@ namespace LS2.Tests
             Assert.Equal("LS2\0\0", value);
             enc.ConvertData(ConvertType.CTBUFFERTODATA, DataType.dtDATE, ref value, ref buf, 10, 3, 0);
             Assert.Equal(new DateTime(2024, 3, 15), value);
+
+            object stamp = new DateTime(2024, 3, 15, 14, 5, 0);
+            Assert.True(enc.ConvertData(ConvertType.ctDATATOBUFFER, DataType.dtDATETIME, ref stamp, ref buf, 0, 5, 0));
+            enc.ConvertData(ConvertType.CTBUFFERTODATA, DataType.dtDATETIME, ref value, ref buf, 0, 5, 0);
+            Assert.Equal(stamp, value);
         }
 
         // J14: the shipped label.ini turns every switch on; the language (US) hides member price.
@@ -121,7 +126,8 @@ namespace LS2.Tests
             src.SetPixel(4, 1, Color.FromArgb(171, 171, 170));
             src.SetPixel(8, 2, Color.FromArgb(0, 0, 255));
 
-            Bitmap map = new ElementItem(1, 8, 0, "", "", 0, 10, 3, true, LabelDataOption.ldoNULL, true, null).ConvertTo24bppTo1bpp(src);
+            ElementItem element = new ElementItem(1, 8, 0, "", "", 0, 10, 3, true, LabelDataOption.ldoNULL, true, null);
+            Bitmap map = element.ConvertTo24bppTo1bpp(src);
 
             Assert.Equal(PixelFormat.Format1bppIndexed, map.PixelFormat);
             BitmapData data = map.LockBits(new Rectangle(0, 0, 10, 3), ImageLockMode.ReadOnly, PixelFormat.Format1bppIndexed);
@@ -132,6 +138,13 @@ namespace LS2.Tests
             }
             map.UnlockBits(data);
             Assert.Equal(new byte[] { 0x80, 0x40, 0x10, 0x00, 0x00, 0x80 }, rows);
+
+            // an image file set in printer label mode 0 is loaded as 1 bit per pixel
+            string file = Path.Combine(Path.GetTempPath(), "ls2-image-" + Guid.NewGuid().ToString("N") + ".bmp");
+            src.Save(file, ImageFormat.Bmp);
+            element.Imagefile = file;
+            File.Delete(file);
+            Assert.Equal(PixelFormat.Format1bppIndexed, element.Imagemap.PixelFormat);
         }
     }
 }
