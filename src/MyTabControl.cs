@@ -328,7 +328,6 @@ namespace LS2.Class
         private Point CurPoint = new Point(0, 0);
         private int selectpage = -1;
         private int oldselectpage = -1;
-        private int PageWidth = 0;
 
 
         #endregion
@@ -370,7 +369,6 @@ namespace LS2.Class
             for (int i = 0; i < pages.Count;i++)
             {
                 pages[i].Rect = GetTabRect(i);
-                PageWidth = pages[i].Rect.Width;
                if (x > pages[i].Rect.Left && x < pages[i].Rect.Right && y > pages[i].Rect.Top && y < pages[i].Rect.Bottom)
                {
                    selectpage = i;
@@ -378,6 +376,15 @@ namespace LS2.Class
                }
             }
             selectpage = -1;
+        }
+
+        /// <summary>
+        /// Whether (x, y) lies in the close box of the tab getselectpage found: the 15 pixel square
+        /// OnDrawItem draws 18 pixels in from the tab's right edge and 3 pixels down.
+        /// </summary>
+        private bool incloseimage(int x, int y)
+        {
+            return selectpage >= 0 && x > pages[selectpage].Rect.Right - 18 && x < pages[selectpage].Rect.Right - 18 + CLOSE_SIZE && y > 3 && y < 3 + CLOSE_SIZE;
         }
 
         //这个是在这个类里面 可以写鼠标移动时 高出标签头的效果 未来改版中需要或者到改动 就不需要修改其他外面的引用了
@@ -390,13 +397,8 @@ namespace LS2.Class
             CurPoint.Y = e.Y;
             oldselectpage = selectpage;
             getselectpage(x, y);
-            // Converts the mouse position to an offset within the hovered tab; with no tab hovered
-            // selectpage is -1 and x stays as it is.
-            x -= selectpage >= 0 ? pages[selectpage].Rect.Left : 0;
             oldisCheckCloseImage = isCheckCloseImage;
-            // The close box hot area is the 15 pixel square OnDrawItem draws 18 pixels in from the
-            // tab's right edge and 3 pixels down.
-            isCheckCloseImage = x > PageWidth - 18 && x < PageWidth - 18 + CLOSE_SIZE && y > 3 && y < 3 + CLOSE_SIZE;
+            isCheckCloseImage = incloseimage(x, y);
             // Repaints only when the hovered tab or the close box hover state changes, to avoid
             // redrawing on every mouse move.
             if (oldselectpage != selectpage || oldisCheckCloseImage != isCheckCloseImage)
@@ -418,7 +420,7 @@ namespace LS2.Class
                 CurPoint.Y = e.Y;
                 // The close box of the tab under the mouse, where OnDrawItem draws it.
                 getselectpage(x, y);
-                bool bfind = selectpage >= 0 && x > pages[selectpage].Rect.Right - 18 && x < pages[selectpage].Rect.Right - 18 + CLOSE_SIZE && y > 3 && y < 3 + CLOSE_SIZE;//当点击x时 bfind = true
+                bool bfind = incloseimage(x, y);//当点击x时 bfind = true
                 if (bfind)
                 {
                     MyTabPage page = Pages[selectpage];
@@ -544,7 +546,7 @@ namespace LS2.Class
                 {   //关闭标签图标绘制                 
                     Bitmap Image2 = new Bitmap(image);
                     // The close box top is fixed at 3 pixels, which matches the hover test in
-                    // OnMouseMove.
+                    // incloseimage.
                     imagerect = new Rectangle(myTabRect.X, 3, CLOSE_SIZE, CLOSE_SIZE);
                     e.Graphics.DrawImage(Image2, imagerect);                   
                     Image2.Dispose();
