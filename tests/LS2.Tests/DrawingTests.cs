@@ -85,7 +85,6 @@ namespace LS2.Tests
             return item;
         }
 
-        // J1
         [Fact]
         public void MainWindowOpensWithOnePageAndBothRulers()
         {
@@ -111,7 +110,6 @@ namespace LS2.Tests
             }
         }
 
-        // J2
         [Fact]
         public void NewPageSwitchTabsAndCloseBox()
         {
@@ -180,7 +178,6 @@ namespace LS2.Tests
             }
         }
 
-        // J3
         [Fact]
         public void ZoomInAndOutScalesLabelItemsAndRulers()
         {
@@ -207,7 +204,7 @@ namespace LS2.Tests
             }
         }
 
-        // J5: printer mode 0 draws text with the LED dot fonts, clipped to the item.
+        // Printer mode 0 draws text with the LED dot fonts, clipped to the item.
         [Fact]
         public void TextInPrinterModeIsDrawnInsideItsRect()
         {
@@ -232,7 +229,7 @@ namespace LS2.Tests
             }
         }
 
-        // J5: ESL mode 4 draws text through Skia, clipped to the item.
+        // ESL mode 4 draws text through Skia, clipped to the item.
         [Fact]
         public void TextInEslModeIsDrawnInsideItsRect()
         {
@@ -264,7 +261,7 @@ namespace LS2.Tests
             }
         }
 
-        // J5: the QR element is painted as a QR code of its caption.
+        // The QR element is painted as a QR code of its caption.
         [Fact]
         public void QrItemIsPaintedAsItsCaption()
         {
@@ -284,7 +281,7 @@ namespace LS2.Tests
             }
         }
 
-        // J5: a table of 2 rows and 3 columns has its inner lines on the cell borders.
+        // A table of 2 rows and 3 columns has its inner lines on the cell borders.
         [Fact]
         public void TableDrawsInnerLinesAtCellBorders()
         {

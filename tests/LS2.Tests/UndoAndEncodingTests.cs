@@ -19,7 +19,6 @@ namespace LS2.Tests
             return items;
         }
 
-        // J12
         [Fact]
         public void UndoManagerStepsBackAndForward()
         {
@@ -54,7 +53,6 @@ namespace LS2.Tests
             Assert.Null(single.Prior());
         }
 
-        // J13
         [Fact]
         public void ConvertDataWritesFieldsAndReadsThemBack()
         {
@@ -87,7 +85,7 @@ namespace LS2.Tests
             Assert.Equal(stamp, value);
         }
 
-        // J14: the shipped label.ini turns every switch on; the language (US) hides member price.
+        // The shipped label.ini turns every switch on; the language (US) hides member price.
         [Fact]
         public void ElementListsWhatLabelIniAndLanguageTurnOn()
         {
@@ -129,7 +127,7 @@ namespace LS2.Tests
             Assert.Equal("ESL", element.IndexOfName("eltESL").Caption);
         }
 
-        // J15: a pixel is dark when R+G+B < 512; bit 7 is the leftmost pixel of a byte.
+        // A pixel is dark when R+G+B < 512; bit 7 is the leftmost pixel of a byte.
         [Fact]
         public void ConvertTo24bppTo1bppSetsTheBitsOfDarkPixels()
         {
