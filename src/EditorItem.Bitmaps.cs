@@ -298,7 +298,7 @@ namespace LS2.Class
             // Integer division applies after the multiplication. For example, 9 * 2 / 3 gives 6,
             // and 4 * 1 / 3 gives 1. The other arguments are fixed: byte mode, 7, and correction
             // level L.
-            img = (Bitmap)barcode1.Encode(Caption, QRCodeEncoder.ENCODE_MODE.BYTE, (int)twodimensioncode * multiple / 3, 7, QRCodeEncoder.ERROR_CORRECTION.L);
+            img = (Bitmap)qrencoder.Encode(Caption, QRCodeEncoder.ENCODE_MODE.BYTE, (int)twodimensioncode * multiple / 3, 7, QRCodeEncoder.ERROR_CORRECTION.L);
             return img;
         }
 
@@ -671,9 +671,9 @@ namespace LS2.Class
         /// </summary>
         /// <param name="s">字符串</param>
         /// <param name="bmpsize">位图大小</param>
-        /// <param name="IsBlod"></param>
+        /// <param name="isBold"></param>
         /// <returns>返回位图</returns>
-        private Bitmap DrawString2bmp(string fontname, string s, Size bmpsize, StringAlignment lineAlignment, bool IsBlod, BackgroundColor bgc, ForegroundColor fgc)
+        private Bitmap DrawString2bmp(string fontname, string s, Size bmpsize, StringAlignment lineAlignment, bool isBold, BackgroundColor bgc, ForegroundColor fgc)
         {
             // One extra column and two extra rows are added around the requested size. Callers
             // that stretch the result include this margin in the scaling.
@@ -690,7 +690,7 @@ namespace LS2.Class
 
             // The drawer is chosen by the bold flag. The alignment passed here is always Near, and
             // the lineAlignment parameter is not used.
-            LEDDrawerProvider.GetInstance(IsBlod).DrawString(bmpData, fontname, s, new Rectangle(0, 0, bmp.Width, bmp.Height), StringAlignment.Near);
+            LEDDrawerProvider.GetInstance(isBold).DrawString(bmpData, fontname, s, new Rectangle(0, 0, bmp.Width, bmp.Height), StringAlignment.Near);
             bmp.UnlockBits(bmpData);
             return bmp;
         }
@@ -698,9 +698,9 @@ namespace LS2.Class
         /// <summary>
         /// 将字符串写到指定大小的位图中
         /// </summary>
-        /// <param name="IsBlod"></param>
+        /// <param name="isBold"></param>
         /// <returns>返回位图</returns>
-        private Bitmap DrawString2bmp(string fontname, string s, bool IsBlod)
+        private Bitmap DrawString2bmp(string fontname, string s, bool isBold)
         {
             LEDDrawerProvider ledDrawProvider = LEDDrawerProvider.GetInstance();
             Size bmpsize = ledDrawProvider.GetFontSize(fontname);

@@ -196,7 +196,7 @@ namespace LS2.Class
             // package mode, the label mode index, the item id and the rotation. The font used for
             // drawing is this.font, assigned on the next lines.
             fontRecord tempfont = this.GetFontInfo((FontOption)this.Fonttype);
-            System.Drawing.Font font = cfont1.CreateFont("Arial", tempfont.width, tempfont.height);
+            System.Drawing.Font font = cfont.CreateFont("Arial", tempfont.width, tempfont.height);
             font = this.font;
             System.Drawing.StringFormat sf = new System.Drawing.StringFormat();
             switch ((HorizontalOption)this.HorizontalAlign)

@@ -48,9 +48,9 @@ namespace LS2.Class
 				this.verticalCnt = Convert.ToInt32(textArray1[11], 10);
 				this.flag1 = Convert.ToInt32(textArray1[12], 10);
 				this.flag2 = Convert.ToInt32(textArray1[13], 10);
-				// The caption is stored with commas replaced by fh, so that it cannot split the
-				// record. Here fh is turned back into commas once the record has been split.
-				this.caption = textArray1[14].Replace(fh,",");
+				// The caption is stored with commas replaced by commaescape, so that it cannot split the
+				// record. Here commaescape is turned back into commas once the record has been split.
+				this.caption = textArray1[14].Replace(commaescape,",");
 				this.width = Convert.ToInt32(textArray1[15], 10);
 				this.height = Convert.ToInt32(textArray1[0x10], 10);
 				this.id = Convert.ToInt32(textArray1[0x11], 10);

@@ -16,15 +16,7 @@ namespace LS2.Class
     [TypeConverter(typeof(EditorItem.PropertyConverter))]
     public partial class EditorItem : Attribute, IComparable<EditorItem>
     {
-        const string fh = "{$2C}";
-        const string dh = ",";
-        const string zf1 = "1";
-        const string zf2 = "2";
-        const string zf3 = "3";
-        const string dx1 = "1";
-        const string dx2 = "2";
-        const string dx3 = "3";
-        const string dx4 = "4";
+        const string commaescape = "{$2C}";
         public event EventHandler OnRefresh;
         /// <summary>
         /// ID and Id read and write the same field.
@@ -120,7 +112,6 @@ namespace LS2.Class
         {
             int oldx = x, oldy = y;
             int oldwidth = width, oldheight = height;
-            PointF t = new PointF(x + width / 2, y + height / 2);
             switch (e)
             {
                 case LabelEddy.Eddy90:
@@ -290,7 +281,7 @@ namespace LS2.Class
                 }
                 // This must come after the caption is set, because AdjustFont sizes width and
                 // height from the new caption text.
-                labelfef.AdjustFont(id, (FontOption)Fonttype, font, Caption, shapeeddy, ref width, ref height);
+                labelfontdef.AdjustFont(id, fonttype, font, Caption, shapeeddy, ref width, ref height);
                 PrintRefresh();
             }
         }
@@ -537,7 +528,7 @@ namespace LS2.Class
         {
             get
             {
-                if (isbold == true)
+                if (isbold)
                 {
                     return 1;
                 }
@@ -550,7 +541,7 @@ namespace LS2.Class
             {
                 // Any value other than 1 clears bold. The same 1-or-not rule applies to StrikeOut,
                 // PrintUnit and Locked.
-                isbold = value == 1 ? true : false;
+                isbold = value == 1;
                 PrintRefresh();
             }
         }
@@ -567,11 +558,11 @@ namespace LS2.Class
                 // Only id 7031 also keeps the font in savedfont. Only the listed ids resize to the
                 // new font; the rest keep their width and height.
                 font = value;
-                if ((id == 7031))
+                if (id == 7031)
                 {
                     savedfont = value;
                 }
-                if (id == 7031 || id == 9302 || id == 9303 || id == 9304 || id == 9305) labelfef.AdjustFont(id, (FontOption)(fonttype), font, Caption, shapeeddy, ref width, ref height);
+                if (id == 7031 || id == 9302 || id == 9303 || id == 9304 || id == 9305) labelfontdef.AdjustFont(id, fonttype, font, Caption, shapeeddy, ref width, ref height);
                 PrintRefresh();
             }
         }
@@ -593,11 +584,11 @@ namespace LS2.Class
         {
             get
             {
-                return locked == true ? 1 : 0;
+                return locked ? 1 : 0;
             }
             set
             {
-                locked = value == 1 ? true : false;
+                locked = value == 1;
             }
         }
         public string Name
@@ -725,7 +716,7 @@ namespace LS2.Class
                 // EN8 and EAN13_EXT2_5 get 226 long, other types 288. Rotations 90 and 270 turn
                 // this into a 56-wide column. eo180 matches no case and keeps the existing size.
                 barcodetype = value;
-                switch ((EddyOption)(Eddy))
+                switch (eddy)
                 {
                     case EddyOption.eo0:
                         if ((BarcodeType == BarcodeTypeOption.EAN13) || (BarcodeType == BarcodeTypeOption.EN8) || (BarcodeType == BarcodeTypeOption.EAN13_EXT2_5))
@@ -859,11 +850,11 @@ namespace LS2.Class
         {
             get
             {
-                return (printunit == true ? 1 : 0);
+                return (printunit ? 1 : 0);
             }
             set
             {
-                printunit = value == 1 ? true : false;
+                printunit = value == 1;
                 PrintRefresh();
             }
         }
@@ -1009,7 +1000,7 @@ namespace LS2.Class
         {
             get
             {
-                if (strikeout == true)
+                if (strikeout)
                 {
                     return 1;
                 }
@@ -1020,7 +1011,7 @@ namespace LS2.Class
             }
             set
             {
-                strikeout = value == 1 ? true : false;
+                strikeout = value == 1;
                 PrintRefresh();
             }
         }
@@ -1186,9 +1177,9 @@ namespace LS2.Class
                 // going from eo0 to eo90 turns 200x50 into 50x200.
                 if (id == 1001 || id == 1002 || id == 1004 || id == 1005)
                 {
-                    bool newStatus = (int)b_eddy == 0 || b_eddy == EddyOption.eo180;
-                    bool oldStatus = (int)eddy == 0 || eddy == EddyOption.eo180;
-                    if (newStatus != oldStatus)
+                    bool wasHorizontal = b_eddy == EddyOption.eo0 || b_eddy == EddyOption.eo180;
+                    bool isHorizontal = eddy == EddyOption.eo0 || eddy == EddyOption.eo180;
+                    if (wasHorizontal != isHorizontal)
                     {
                         // Width and Height are set through their properties, so each assignment
                         // raises OnRefresh on its own before the final refresh below.
@@ -1206,12 +1197,12 @@ namespace LS2.Class
         {
             get
             {
-                return (isprint == true ? 1 : 0);
+                return (isprint ? 1 : 0);
             }
             set
             {
                 // Any value other than 1 counts as not printed.
-                isprint = value == 1 ? true : false;
+                isprint = value == 1;
                 // Bit 7 of flag1 mirrors isprint. The other seven bits are left as they are.
                 if (isprint)
                 {
@@ -1342,7 +1333,7 @@ namespace LS2.Class
                 // After the code size changes, AdjustQRCode recomputes width and height through
                 // the refs.
                 twodimensioncode = (TwoDimensionCodeSizeOption)value;
-                labelfef.AdjustQRCode(ref width, ref height);
+                labelfontdef.AdjustQRCode(ref width, ref height);
                 PrintRefresh();
             }
         }
@@ -1427,11 +1418,11 @@ namespace LS2.Class
                 int oldwidth = width, oldheight = height;
                 if (Id!=7004 && Id!=7005 && Id!=7039 && Id != 7043 && Id != 7041 && Id != 7001 && Id != 7002 && Id != 7003 && Id != 7042 && Id!=7022 && Id != 7023)
                 {
-                    labelfef.AdjustFont(id, (FontOption)(fonttype), font, Caption, shapeeddy, ref width, ref height);
+                    labelfontdef.AdjustFont(id, fonttype, font, Caption, shapeeddy, ref width, ref height);
                 }
                 else if (Id == 7001)
                 {
-                    labelfef.AdjustFont(id, (FontOption)(fonttype), font, Caption, shapeeddy, ref width, ref height);
+                    labelfontdef.AdjustFont(id, fonttype, font, Caption, shapeeddy, ref width, ref height);
                     if (oldwidth > width)
                         width = oldwidth;
                     if (oldheight > height)

@@ -87,7 +87,7 @@ namespace LS2.Class
         }
         public fontRecord GetFontInfo(FontOption fonttype)
         {
-            return labelfef.GetFont(fonttype);
+            return labelfontdef.GetFont(fonttype);
         }
 
         /// <summary>
@@ -154,8 +154,8 @@ namespace LS2.Class
             int a = 0;
             // The character counts are recomputed from the current rectangle and font before
             // packing, so bytes 9 and 10 always match the size being written.
-            verticalCnt = labelfef.GetHeight(fonttype, Rect.Height);
-            horizontalCnt = labelfef.GetWidth(fonttype, Rect.Width);
+            verticalCnt = labelfontdef.GetHeight(fonttype, Rect.Height);
+            horizontalCnt = labelfontdef.GetWidth(fonttype, Rect.Width);
             buf[a] = encoding.Lo(type); //1
             a++;
             // Item 7038 puts 0x80 and the text number in bytes 1 and 2 in place of the two
@@ -349,8 +349,8 @@ namespace LS2.Class
         public void execute(ref byte[] buf)
         {
             int a = 0;
-            verticalCnt = labelfef.GetHeight(fonttype, Rect.Height);
-            horizontalCnt = labelfef.GetWidth(fonttype, Rect.Width);
+            verticalCnt = labelfontdef.GetHeight(fonttype, Rect.Height);
+            horizontalCnt = labelfontdef.GetWidth(fonttype, Rect.Width);
             buf[a] = encoding.Lo(type); //1
             a++;
             if (id != 7038)
@@ -587,7 +587,7 @@ namespace LS2.Class
         /// format, so readers depend on every position, and the trailing Monthformat field has no
         /// comma after it.
         /// </summary>
-        public string exceutetbs(float coefficient)
+        public string executetbs(float coefficient)
         {
             int a = 0;
             string est = "";
@@ -612,8 +612,8 @@ namespace LS2.Class
             est += verticalCnt.ToString() + ",";
             est += flag1.ToString() + ",";
             est += flag2.ToString() + ",";
-            // Commas in the caption are replaced by fh so the caption cannot split the record.
-            est += caption.Replace(",", fh) + ",";
+            // Commas in the caption are replaced by commaescape so the caption cannot split the record.
+            est += caption.Replace(",", commaescape) + ",";
             est += (int)Math.Ceiling(Width / coefficient) + ",";
             est += (int)Math.Ceiling(Height / coefficient) + ",";
             est += id.ToString() + ",";
@@ -754,7 +754,7 @@ namespace LS2.Class
         }
 
         /// <summary>
-        /// Same field order as exceutetbs, but position, size and font size are written unscaled,
+        /// Same field order as executetbs, but position, size and font size are written unscaled,
         /// and the image is embedded as Base64 rather than referenced.
         /// </summary>
         public string execute(float coefficient)
@@ -780,7 +780,7 @@ namespace LS2.Class
             est += verticalCnt.ToString() + ",";
             est += flag1.ToString() + ",";
             est += flag2.ToString() + ",";
-            est += caption.Replace(",", fh) + ",";
+            est += caption.Replace(",", commaescape) + ",";
             est += Width.ToString() + ",";
             est += Height.ToString() + ",";
             est += id.ToString() + ",";
@@ -970,7 +970,7 @@ namespace LS2.Class
         public void InitProperty(int id)
         {
             //设置默认值
-            ElementItem item = ele1.IndexOf(id);
+            ElementItem item = elementcatalog.IndexOf(id);
             if (item != null)
             {
                 type = item.Type;

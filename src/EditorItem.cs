@@ -88,18 +88,18 @@ namespace LS2.Class
         /// outline uses the same rectangle, so it reaches one pixel past the fill on the right and
         /// bottom.
         /// </summary>
-        public void execute(int left,int top,int size,Graphics e,int Locked)
+        public void execute(int left,int top,int size,Graphics g,int locked)
         {
             // Until execute has run, Rect is empty, and the handle can never be hit.
             rect = new Rectangle(left, top, size, size);
             SolidBrush myBrush = null;
-            if (Locked == 1)
+            if (locked == 1)
                 myBrush = new SolidBrush(LockedColor);
             else
                 myBrush = new SolidBrush(CanvasColor);
             Pen myPen = new Pen(Color.Black, 1);
-            e.FillRectangle(myBrush, rect);
-            e.DrawRectangle(myPen, rect);
+            g.FillRectangle(myBrush, rect);
+            g.DrawRectangle(myPen, rect);
             myBrush.Dispose();
             myPen.Dispose();
         }
@@ -150,7 +150,7 @@ namespace LS2.Class
         /// </summary>
         public labelcorneritem Items(int index)
         {
-            return (labelcorneritem)buttons[index];
+            return buttons[index];
         }
         /// <summary>
         /// Returns the first handle in list order that contains p, or null if none does.
@@ -160,7 +160,7 @@ namespace LS2.Class
             labelcorneritem tmpCorneritem = null;
             for (int i = 0; i < buttons.Count; i++)
             {
-                tmpCorneritem = (labelcorneritem)buttons[i];
+                tmpCorneritem = buttons[i];
                 if (PtInRect(tmpCorneritem.Rect, p))
                 {
                     return tmpCorneritem;
@@ -196,22 +196,19 @@ namespace LS2.Class
         {
             try
             {
-                string currentlyLanguage = Pub.CurrentlyLanguage;
-                inifiles ff = new inifiles(currentlyLanguage);
-                string[] fontitems = ff.GetIdents("FontSize");
+                inifiles languageini = new inifiles(Pub.CurrentlyLanguage);
+                string[] fontitems = languageini.GetIdents("FontSize");
                 if (fontitems != null)
                 {
-                    int fl = fontitems.Length;
-                    for (int i = 0; i < fl; i++)
+                    for (int i = 0; i < fontitems.Length; i++)
                     {
                         // Keys must be integers. A non-numeric key throws and ends loading through
                         // the catch below, and entries read so far are kept.
-                        int id = Convert.ToInt32(fontitems[i].ToString());
-                        string v;
+                        int id = Convert.ToInt32(fontitems[i]);
                         // A key above 19 stops the whole loop, not just that entry. A negative key
                         // throws an index error.
                         if (id > 19) return;
-                        v = ff.IniReadValue("FontSize", fontitems[i].ToString(), "");
+                        string v = languageini.IniReadValue("FontSize", fontitems[i], "");
                         if (v == string.Empty)
                             continue;
                         // Values have the form WIDTHxHEIGHT, so "12x24" gives width 12 and height
@@ -233,7 +230,7 @@ namespace LS2.Class
         /// </summary>
         public void AdjustFont(int id,FontOption mode, Font font, string caption,LabelEddy shapeeddy, ref int w, ref int h)
         {
-            EditorItem e = new EditorItem();
+            EditorItem item = new EditorItem();
             // These label modes are measured with SkiaSharp, and the rest use GDI+ or the bitmap
             // fonts. Only the non-Skia path swaps w and h for 90 and 270 degree rotation.
             if (Pub.labelmodeIndex==3 || Pub.labelmodeIndex == 4 || Pub.labelmodeIndex == 5 || Pub.labelmodeIndex == 6 || Pub.labelmodeIndex == 7 || Pub.labelmodeIndex == 8|| Pub.labelmodeIndex==12 || Pub.labelmodeIndex==13)
@@ -250,17 +247,17 @@ namespace LS2.Class
                     paint.Typeface = Pub.defaultTypeface;
                 }
                 
-                string[] strs = caption.Split(new string[] { "\r\n" }, StringSplitOptions.None);
-                var size = strs.Max(s => paint.MeasureText(s));
+                string[] lines = caption.Split(new string[] { "\r\n" }, StringSplitOptions.None);
+                var textwidth = lines.Max(s => paint.MeasureText(s));
                 SKFontMetrics fontMetrics = paint.FontMetrics;
-                float fontHeight = (fontMetrics.Descent - fontMetrics.Ascent) + paint.FontSpacing * (strs.Length - 1);//字符串的高度
+                float fontHeight = (fontMetrics.Descent - fontMetrics.Ascent) + paint.FontSpacing * (lines.Length - 1);//字符串的高度
                 paint.Dispose();
                 // The widest line sets the width, plus 13 padding. Height is one line's
                 // ascent-to-descent span plus the line spacing for every further line, as the
                 // text is drawn, plus 6.
-                w = Math.Max(w, (int)size + 13);
+                w = Math.Max(w, (int)textwidth + 13);
                 h = Math.Max(h, (int)fontHeight + 6);
-                w = Math.Min(w, (int)size + 13);
+                w = Math.Min(w, (int)textwidth + 13);
                 h = Math.Min(h, (int)fontHeight + 6);
             }
             else
@@ -268,8 +265,7 @@ namespace LS2.Class
                 if (id == 7031)
                 {
                     Bitmap image = new Bitmap(1024, 1024);
-                    Graphics g;
-                    g = Graphics.FromImage(image);
+                    Graphics g = Graphics.FromImage(image);
                     SizeF size1 = g.MeasureString(caption, font);
                     g.Dispose();
                     image.Dispose();
@@ -283,7 +279,7 @@ namespace LS2.Class
                     fontRecord fr = GetFont(mode);
                     // Colours come from a fresh EditorItem, not from the item being sized. Only
                     // the bitmap's size is used.
-                    Bitmap bm = e.DrawFont(mode, caption, (BackgroundColor)e.Background, (ForegroundColor)e.Foreground);
+                    Bitmap bm = item.DrawFont(mode, caption, (BackgroundColor)item.Background, (ForegroundColor)item.Foreground);
                     w = Math.Max(w, bm.Width);
                     h = Math.Max(h, bm.Height);
                     w = Math.Min(w, bm.Width);
@@ -313,18 +309,11 @@ namespace LS2.Class
             // 11, and also for id 7031 in every mode.
             if (Pub.labelmodeIndex != 0 && Pub.labelmodeIndex != 1 && Pub.labelmodeIndex != 2 && Pub.labelmodeIndex != 9 && Pub.labelmodeIndex != 10 && Pub.labelmodeIndex != 11 || id== 7031)
             {
-                Bitmap image=null;
-                Graphics g=null;
-                if (image == null)
-                {
-                    image = new Bitmap(1024, 1024);
-                    g = Graphics.FromImage(image);
-                }
-                EditorItem d = new EditorItem();
+                Bitmap image = new Bitmap(1024, 1024);
+                Graphics g = Graphics.FromImage(image);
                 SizeF size = g.MeasureString(caption, font);
                 g.Dispose();
                 image.Dispose();
-                d.SetRect((int)size.Width + 1, (int)size.Height + 1);
                 w = Math.Max(w, (int)size.Width + 1);
                 h = Math.Max(h, (int)size.Height + 1);
                 w = Math.Min(w, (int)size.Width + 1);
@@ -333,8 +322,8 @@ namespace LS2.Class
             else
             {
                 fontRecord fr = GetFont(mode);
-                EditorItem e = new EditorItem();
-                Bitmap bm = e.DrawFont(mode, caption, (BackgroundColor)e.Background, (ForegroundColor)e.Foreground);
+                EditorItem item = new EditorItem();
+                Bitmap bm = item.DrawFont(mode, caption, (BackgroundColor)item.Background, (ForegroundColor)item.Foreground);
                 w = Math.Max(w, bm.Width);
                 h = Math.Max(h, bm.Height);
                 w = Math.Min(w, bm.Width);
@@ -360,8 +349,8 @@ namespace LS2.Class
         /// </summary>
         public void AdjustQRCode(ref int w, ref int h)
         {
-            EditorItem e = new EditorItem();
-            Bitmap bm = e.DrawQRCode();
+            EditorItem item = new EditorItem();
+            Bitmap bm = item.DrawQRCode();
             w = Math.Max(w, bm.Width);
             h = Math.Max(h, bm.Height + 1);
             w = Math.Min(w, bm.Width);
@@ -538,10 +527,10 @@ namespace LS2.Class
         /// <summary>
         /// 元素目录与字体定义只读一次，所有元素共用
         /// </summary>
-        private static Element ele1 = new Element();
-        private static LabelFontDef labelfef = new LabelFontDef();
-        private static CFont cfont1 = new CFont();
-        private static QRCodeEncoder barcode1 = new QRCodeEncoder();
+        private static Element elementcatalog = new Element();
+        private static LabelFontDef labelfontdef = new LabelFontDef();
+        private static CFont cfont = new CFont();
+        private static QRCodeEncoder qrencoder = new QRCodeEncoder();
 
         private labelcorneritems labelcorner = new labelcorneritems();
         private QuanotraEncoding encoding = new QuanotraEncoding();

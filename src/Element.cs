@@ -20,7 +20,7 @@ namespace LS2.Class
         
         private PropertyPeriodBars ppbar1 = new PropertyPeriodBars();
         
-        private static bool be;
+        private static bool hidden;
         /// <summary>
         /// Most entries appear only when their key in ini\label.ini under StartupPath reads as 1.
         /// "0" is passed as the fallback for a missing key. A value that is not an integer makes
@@ -32,22 +32,21 @@ namespace LS2.Class
         public Element()
         {
             ElementItems tElementItems;
-            ElementItem tElementItem;
             inifiles inifile = new inifiles(Application.StartupPath + @"\ini\label.ini");
             //1
             tElementItems = this.Add(ElementLabelType.eltBarcode, "Code", 4, 0);
             // An entry with Id 1000 and empty caption and value is added unconditionally, ahead of
             // the ini-controlled barcodes.
-            tElementItem = tElementItems.Add(1000, 0, 0, "", "", 0, ppbar1.IndexOf(ElementLabelType.eltBarcode), true, 233, 50, LabelDataOption.ldoNULL, false);
+            tElementItems.Add(1000, 0, 0, "", "", 0, ppbar1.IndexOf(ElementLabelType.eltBarcode), true, 233, 50, LabelDataOption.ldoNULL, false);
             int num = Convert.ToInt32(inifile.IniReadValue("Barcode", "Barcode0", "0"));
             if (num == 1)
             {
-                tElementItem = tElementItems.Add(1001, 1, 1, "Barcode(1)", "2010011000900000", 0, ppbar1.IndexOf(ElementLabelType.eltBarcode), true, 48, 50, LabelDataOption.ldoNULL, true);
+                tElementItems.Add(1001, 1, 1, "Barcode(1)", "2010011000900000", 0, ppbar1.IndexOf(ElementLabelType.eltBarcode), true, 48, 50, LabelDataOption.ldoNULL, true);
             }
             num = Convert.ToInt32(inifile.IniReadValue("Barcode", "Barcode1", "0"));
             if (num == 1)
             {
-                tElementItem = tElementItems.Add(1002, 1, 2, "Barcode(2)", "2010011000900000", 0, ppbar1.IndexOf(ElementLabelType.eltBarcode), true, 48, 50, LabelDataOption.ldoNULL, true);
+                tElementItems.Add(1002, 1, 2, "Barcode(2)", "2010011000900000", 0, ppbar1.IndexOf(ElementLabelType.eltBarcode), true, 48, 50, LabelDataOption.ldoNULL, true);
             }
             // The PCode barcode is offered only for the TW language, and even then only when
             // Barcode2 is 1.
@@ -56,48 +55,48 @@ namespace LS2.Class
                 num = Convert.ToInt32(inifile.IniReadValue("Barcode", "Barcode2", "0"));
                 if (num == 1)
                 {
-                    tElementItem = tElementItems.Add(1003, 1, 3, "PCode", "AS11332652", 0, ppbar1.IndexOf(ElementLabelType.eltBarcode), true, 233, 50, LabelDataOption.ldoNULL, true);
+                    tElementItems.Add(1003, 1, 3, "PCode", "AS11332652", 0, ppbar1.IndexOf(ElementLabelType.eltBarcode), true, 233, 50, LabelDataOption.ldoNULL, true);
                 }
             }
             num = Convert.ToInt32(inifile.IniReadValue("Barcode", "Barcode3", "0"));
             if (num == 1)
             {
-                tElementItem = tElementItems.Add(1004, 1, 4, "LFCode", "123456", 0, ppbar1.IndexOf(ElementLabelType.eltBarcode), true, 48, 50, LabelDataOption.ldoNULL, true);
+                tElementItems.Add(1004, 1, 4, "LFCode", "123456", 0, ppbar1.IndexOf(ElementLabelType.eltBarcode), true, 48, 50, LabelDataOption.ldoNULL, true);
             }
             num = Convert.ToInt32(inifile.IniReadValue("Barcode", "Barcode4", "0"));
             if (num == 1)
             {
-                tElementItem = tElementItems.Add(1005, 1, 5, "Code", "123456", 0, ppbar1.IndexOf(ElementLabelType.eltBarcode), true, 48, 50, LabelDataOption.ldoNULL, true);
+                tElementItems.Add(1005, 1, 5, "Code", "123456", 0, ppbar1.IndexOf(ElementLabelType.eltBarcode), true, 48, 50, LabelDataOption.ldoNULL, true);
             }
             num = Convert.ToInt32(inifile.IniReadValue("Barcode", "Barcode5", "0"));
             if (num == 1)
             {
-                tElementItem = tElementItems.Add(1010, 1, 10, "SaleMessage", "123456", 0, ppbar1.IndexOf(ElementLabelType.eltBarcode), true, 233, 50, LabelDataOption.ldoNULL, true);
+                tElementItems.Add(1010, 1, 10, "SaleMessage", "123456", 0, ppbar1.IndexOf(ElementLabelType.eltBarcode), true, 233, 50, LabelDataOption.ldoNULL, true);
             }
             num = Convert.ToInt32(inifile.IniReadValue("Barcode", "Barcode6", "0"));
             if (num == 1)
             {
-                tElementItem = tElementItems.Add(1009, 1, 9, "Ingredients", "123456", 0, ppbar1.IndexOf(ElementLabelType.eltBarcode), true, 233, 50, LabelDataOption.ldoNULL, true);
+                tElementItems.Add(1009, 1, 9, "Ingredients", "123456", 0, ppbar1.IndexOf(ElementLabelType.eltBarcode), true, 233, 50, LabelDataOption.ldoNULL, true);
             }
             num = Convert.ToInt32(inifile.IniReadValue("Barcode", "Barcode7", "0"));
             if (num == 1)
             {
-                tElementItem = tElementItems.Add(1013, 1, 13, "NOTE3", "123456", 0, ppbar1.IndexOf(ElementLabelType.eltBarcode), true, 233, 50, LabelDataOption.ldoNULL, true);
+                tElementItems.Add(1013, 1, 13, "NOTE3", "123456", 0, ppbar1.IndexOf(ElementLabelType.eltBarcode), true, 233, 50, LabelDataOption.ldoNULL, true);
             }
             num = Convert.ToInt32(inifile.IniReadValue("Barcode", "Barcode8", "0"));
             if (num == 1)
             {
-                tElementItem = tElementItems.Add(1014, 1, 14, "NOTE4", "123456", 0, ppbar1.IndexOf(ElementLabelType.eltBarcode), true, 233, 50, LabelDataOption.ldoNULL, true);
+                tElementItems.Add(1014, 1, 14, "NOTE4", "123456", 0, ppbar1.IndexOf(ElementLabelType.eltBarcode), true, 233, 50, LabelDataOption.ldoNULL, true);
             }
             num = Convert.ToInt32(inifile.IniReadValue("Barcode", "Barcode9", "0"));
             if (num == 1)
             {
-                tElementItem = tElementItems.Add(1015, 1, 15, "Message1", "123456", 0, ppbar1.IndexOf(ElementLabelType.eltBarcode), true, 233, 50, LabelDataOption.ldoNULL, true);
+                tElementItems.Add(1015, 1, 15, "Message1", "123456", 0, ppbar1.IndexOf(ElementLabelType.eltBarcode), true, 233, 50, LabelDataOption.ldoNULL, true);
             }
             num = Convert.ToInt32(inifile.IniReadValue("Barcode", "Barcode10", "0"));
             if (num == 1)
             {
-                tElementItem = tElementItems.Add(1016, 1, 16, "Message2", "123456", 0, ppbar1.IndexOf(ElementLabelType.eltBarcode), true, 233, 50, LabelDataOption.ldoNULL, true);
+                tElementItems.Add(1016, 1, 16, "Message2", "123456", 0, ppbar1.IndexOf(ElementLabelType.eltBarcode), true, 233, 50, LabelDataOption.ldoNULL, true);
             }
             // The Advertisement barcode is hidden for TH. TH gets its own Advertisement group
             // further down instead.
@@ -106,7 +105,7 @@ namespace LS2.Class
                 num = Convert.ToInt32(inifile.IniReadValue("Barcode", "Barcode11", "0"));
                 if (num == 1)
                 {
-                    tElementItem = tElementItems.Add(1017, 1, 17, "Advertisement", "123456", 0, ppbar1.IndexOf(ElementLabelType.eltBarcode), true, 233, 50, LabelDataOption.ldoNULL, true);
+                    tElementItems.Add(1017, 1, 17, "Advertisement", "123456", 0, ppbar1.IndexOf(ElementLabelType.eltBarcode), true, 233, 50, LabelDataOption.ldoNULL, true);
                 }
             }
             //2
@@ -463,11 +462,11 @@ namespace LS2.Class
             }
             // The Other text group is always present. Its free-text entry 7031 is added again to
             // the ESL group, where IndexOf will not find it.
-            ElementItems tElementItems8 = this.Add(ElementLabelType.eltMltOther, "Other text", 6, 0);
-            tElementItems8.Add(7031, 7, 255, "Text", "Text", 0, ppbar1.IndexOf(ElementLabelType.eltMltOther), true, 50, 30, LabelDataOption.ldoText, true);
+            ElementItems othertextitems = this.Add(ElementLabelType.eltMltOther, "Other text", 6, 0);
+            othertextitems.Add(7031, 7, 255, "Text", "Text", 0, ppbar1.IndexOf(ElementLabelType.eltMltOther), true, 50, 30, LabelDataOption.ldoText, true);
             // The table entry is looked up under eltTable, not eltMltOther, and is larger by
             // default: 320 by 200.
-            tElementItems8.Add(7045, 7, 256, "Table", "", 0, ppbar1.IndexOf(ElementLabelType.eltTable), true, 320, 200, LabelDataOption.ldoTable, true);
+            othertextitems.Add(7045, 7, 256, "Table", "", 0, ppbar1.IndexOf(ElementLabelType.eltTable), true, 320, 200, LabelDataOption.ldoTable, true);
             //8
             tElementItems = this.Add(ElementLabelType.eltImage, "Image", 6, 0);
             // The Image group always holds the background image, the preprint image and two logos.
@@ -731,11 +730,11 @@ namespace LS2.Class
         {
             get
             {
-                return be;
+                return hidden;
             }
             set
             {
-                be = value;
+                hidden = value;
             }
         }
 
@@ -757,11 +756,11 @@ namespace LS2.Class
         /// ElementLabelType member breaks saved layouts for that group. Returns the first group
         /// with that type, or null.
         /// </summary>
-        public ElementItems IndexOfName(string id)
+        public ElementItems IndexOfName(string typename)
         {
             for (int i = 0; i < Count; i++)
             {
-                if ((this[i].Type).ToString() == id)
+                if (this[i].Type.ToString() == typename)
                 {
                     return this[i];
                 }
@@ -812,16 +811,16 @@ namespace LS2.Class
         /// </summary>
         public void SaveToFile(string filename)
         {
-            using (FileStream sw = new FileStream(filename, FileMode.Create, FileAccess.Write, FileShare.None))
+            using (FileStream fs = new FileStream(filename, FileMode.Create, FileAccess.Write, FileShare.None))
             {
                 // Encoding.Default is the system ANSI code page, so LoadFormFile must read with
                 // the same setting.
-                using (StreamWriter st = new StreamWriter(sw, Encoding.Default))
+                using (StreamWriter sw = new StreamWriter(fs, Encoding.Default))
                 {
                     for (int x = 0; x < Count; x++)
                     {
                         string outb = this[x].Type.ToString() + "," + this[x].Row.ToString() + "," + this[x].Index.ToString() + "," + this[x].X.ToString() + "," + this[x].Y.ToString();
-                        st.WriteLine(outb);
+                        sw.WriteLine(outb);
                     }
                 }
             }

@@ -237,7 +237,7 @@ namespace LS2.Class
             int stride = srcdata.Stride;
             // The destination stride is padded to four bytes, so each row is addressed from its
             // own start rather than from the previous row's end.
-            int WTF = dstdata.Stride;
+            int dststride = dstdata.Stride;
             unsafe
             {
                 byte* srcdatabyte;
@@ -248,7 +248,7 @@ namespace LS2.Class
                 for (int y = 0; y < h; y++)
                 {
                     srcdatabyte = (byte*)srcdata.Scan0 + y * stride;
-                    dstdatabyte = (byte*)dstdata.Scan0 + y * WTF;
+                    dstdatabyte = (byte*)dstdata.Scan0 + y * dststride;
                     bitnum = 7;
                     dstBmpValue = 0;
 
@@ -256,9 +256,9 @@ namespace LS2.Class
                     {
                         if (
                                 (
-                                    (int)(*srcdatabyte) +
-                                        (int)(*(srcdatabyte + 1)) +
-                                        (int)(*(srcdatabyte + 2))
+                                    *srcdatabyte +
+                                        *(srcdatabyte + 1) +
+                                        *(srcdatabyte + 2)
                                 )
                                     <
                                     512)
@@ -271,7 +271,7 @@ namespace LS2.Class
 
                         if (bitnum == 0) //写已经处理过的8个像素值
                         {
-                            *dstdatabyte = (byte)dstBmpValue; ;
+                            *dstdatabyte = (byte)dstBmpValue;
                             dstBmpValue = 0;
                             bitnum = 7;
                             dstdatabyte++;

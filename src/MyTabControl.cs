@@ -105,7 +105,7 @@ namespace LS2.Class
         private HScrollBar hsb;//横向滚动条
 
         private RuleAndGrid hRule=null;//横向标尺
-        private RuleAndGrid fRule=null;//纵向标尺
+        private RuleAndGrid vRule=null;//纵向标尺
 
         private float coefficient=1.0f;//编辑器标签的缩放比例        
 
@@ -159,19 +159,19 @@ namespace LS2.Class
             hRule.Enabled = false;
 
             //初始化纵向标尺
-            fRule = new RuleAndGrid();
-            fRule.Left = 0;
-            fRule.Top = 40;            
-            fRule.RulerWidth = 50;
-            fRule.RulerHeight = 2000;//设置纵向标尺的最大高度为2000
-            fRule.Unit = RuleAndGrid.scaletype.pixel;
-            pnl.Controls.Add(fRule);
-            fRule.Enabled = false;
+            vRule = new RuleAndGrid();
+            vRule.Left = 0;
+            vRule.Top = 40;            
+            vRule.RulerWidth = 50;
+            vRule.RulerHeight = 2000;//设置纵向标尺的最大高度为2000
+            vRule.Unit = RuleAndGrid.scaletype.pixel;
+            pnl.Controls.Add(vRule);
+            vRule.Enabled = false;
 
 
             // The editor needs both rulers registered before it is placed, since the rulers are
             // disabled here and only the editor drives them.
-            label.setRule(hRule, fRule);//将两个标尺与标签关联
+            label.setRule(hRule, vRule);//将两个标尺与标签关联
 
             //添加标签编辑器label 到 TabPage页.
             label.BorderStyle = BorderStyle.FixedSingle;
@@ -209,7 +209,7 @@ namespace LS2.Class
         {
             int step = e.NewValue - e.OldValue;
             label.Top=label.Top-step;
-            fRule.Top = fRule.Top - step;            
+            vRule.Top = vRule.Top - step;            
         }
         #endregion
 
@@ -220,7 +220,7 @@ namespace LS2.Class
         public void SetRuleCoefficient(float coefficient)
         {
             hRule.Coefficient = coefficient;
-            fRule.Coefficient = coefficient;
+            vRule.Coefficient = coefficient;
             label.Coefficient = coefficient;
         }
 
@@ -232,7 +232,7 @@ namespace LS2.Class
         {
             if (coefficient < 2)
             {
-                if (!(label == null) & !(hRule == null) & !(fRule == null))
+                if (!(label == null) & !(hRule == null) & !(vRule == null))
                 {
                     label.Width = label.Width * 2;
                     label.Height = label.Height * 2;
@@ -240,7 +240,7 @@ namespace LS2.Class
                 coefficient *= 2;
 
                 hRule.Coefficient = coefficient;
-                fRule.Coefficient = coefficient;
+                vRule.Coefficient = coefficient;
                 label.Coefficient = coefficient;
             }
         }
@@ -252,7 +252,7 @@ namespace LS2.Class
         {
             if (coefficient >= 1)
             {
-                if (!(label == null) & !(hRule == null) & !(fRule == null))
+                if (!(label == null) & !(hRule == null) & !(vRule == null))
                 {
                     // Truncating to int loses a pixel on odd sizes, e.g. 301 becomes 150 and
                     // zooming back gives 300.
@@ -262,7 +262,7 @@ namespace LS2.Class
                 coefficient /= 2;
                 
                 hRule.Coefficient = coefficient;
-                fRule.Coefficient = coefficient;
+                vRule.Coefficient = coefficient;
                 label.Coefficient = coefficient;               
             }
         }
@@ -274,7 +274,7 @@ namespace LS2.Class
         {
             if (coefficient != 1)
             {
-                if (!(label == null) & !(hRule == null) & !(fRule == null))
+                if (!(label == null) & !(hRule == null) & !(vRule == null))
                 {
                     // Dividing by the current coefficient undoes all zoom steps at once, e.g.
                     // width 1200 at coefficient 4 becomes 300.
@@ -283,7 +283,7 @@ namespace LS2.Class
 
                     coefficient = 1;
                     hRule.Coefficient = coefficient;
-                    fRule.Coefficient = coefficient;
+                    vRule.Coefficient = coefficient;
                     label.Coefficient = coefficient;
                     
                 }

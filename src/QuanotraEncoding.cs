@@ -34,14 +34,12 @@ namespace LS2.Class
         /// </summary>
         public byte Hi(int val)
         {
-            ushort uval = (ushort)val;
-            return Hi(uval);
+            return Hi((ushort)val);
 
         }
         public byte Lo(int val)
         {
-            ushort uval = (ushort)val;
-            return Lo(uval);
+            return Lo((ushort)val);
 
         }
       
@@ -54,7 +52,7 @@ namespace LS2.Class
             String s1 = null;
             String s2 = null;
 
-            s1 = (System.Convert.ToString(value, 16).PadLeft(count * 2, '0')).ToString();
+            s1 = System.Convert.ToString(value, 16).PadLeft(count * 2, '0');
             for (int i = 0; i < count; i++)
             {
                 s2 = s1.Substring(i * 2, 2);
@@ -112,7 +110,7 @@ namespace LS2.Class
         /// "00123" with count 3 becomes "FF123", then "0FF123", stored as 0x0F 0xF1 0x23. An
         /// all-zero string turns entirely into 'F'.
         /// </summary>
-        private bool DataBufferBCDE(String value, ref Byte[] Buf, int offset, int count)
+        private bool DataToBufferBcde(String value, ref Byte[] Buf, int offset, int count)
         {
             char[] charlist = value.ToCharArray();
             for (int i = 0; i < charlist.Length; i++)
@@ -207,7 +205,7 @@ namespace LS2.Class
             String s1 = null;
             for (int i = 0; i < count; i++)
             {
-                s1 += (System.Convert.ToString(Buf[offset + i], 16).PadLeft(2, '0')).ToString();
+                s1 += System.Convert.ToString(Buf[offset + i], 16).PadLeft(2, '0');
             }
             value = System.Convert.ToInt64(s1, 16);
 
@@ -219,16 +217,15 @@ namespace LS2.Class
         /// </summary>
         private bool BufferToDataAsc(ref String value, Byte[] Buf, int offset, int count)
         {
-            byte[] dwStr = new byte[count];
-            Array.Clear(dwStr, 0, count);
+            byte[] bytes = new byte[count];
             for (int i = 0; i < count; i++)
             {
                 if (Buf[offset + i] != 0xff)
                 {
-                    dwStr[i] = Buf[offset + i];
+                    bytes[i] = Buf[offset + i];
                 }
             }
-            value = System.Text.Encoding.ASCII.GetString(dwStr, 0, count);
+            value = System.Text.Encoding.ASCII.GetString(bytes, 0, count);
             return true;
         }
         /// <summary>
@@ -283,24 +280,24 @@ namespace LS2.Class
         private bool BufferToDataDate(ref DateTime value, Byte[] Buf, int offset, int count)
         {
 
-            String m_BufferToDataDateyear = System.Convert.ToString(Buf[offset], 16);
-            String m_BufferToDataDatemonth = System.Convert.ToString(Buf[offset + 1], 16);
-            String m_BufferToDataDateday = System.Convert.ToString(Buf[offset + 2], 16);
+            String year = System.Convert.ToString(Buf[offset], 16);
+            String month = System.Convert.ToString(Buf[offset + 1], 16);
+            String day = System.Convert.ToString(Buf[offset + 2], 16);
 
-            value = new DateTime(System.Convert.ToInt32(m_BufferToDataDateyear, 10) + 2000, System.Convert.ToInt32(m_BufferToDataDatemonth, 10), System.Convert.ToInt32(m_BufferToDataDateday, 10));
+            value = new DateTime(System.Convert.ToInt32(year, 10) + 2000, System.Convert.ToInt32(month, 10), System.Convert.ToInt32(day, 10));
 
             return true;
         }
         /// <summary>
         /// Hour and minute come from two BCD bytes. The date part is today's and seconds are zero.
         /// </summary>
-        private bool DataBufferTime(ref DateTime value, Byte[] Buf, int offset, int count)
+        private bool BufferToDataTime(ref DateTime value, Byte[] Buf, int offset, int count)
         {
 
-            String m_BufferToDataTimehour = System.Convert.ToString(Buf[offset], 16);
-            String m_BufferToDataTimemin = System.Convert.ToString(Buf[offset + 1], 16);
+            String hour = System.Convert.ToString(Buf[offset], 16);
+            String minute = System.Convert.ToString(Buf[offset + 1], 16);
             value = new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day, System.Convert.ToInt32(
-                    m_BufferToDataTimehour, 10), System.Convert.ToInt32(m_BufferToDataTimemin, 10), 0);
+                    hour, 10), System.Convert.ToInt32(minute, 10), 0);
 
             return true;
         }
@@ -309,15 +306,15 @@ namespace LS2.Class
         /// Reads five BCD bytes yy MM dd HH mm, the count 5 form of DataToBufferDateTime. As in
         /// BufferToDataDate the year is counted from 2000.
         /// </summary>
-        private bool DataBufferDateTime(ref DateTime value, Byte[] Buf, int offset, int count)
+        private bool BufferToDataDateTime(ref DateTime value, Byte[] Buf, int offset, int count)
         {
-            String m_BufferToDataDateyear = System.Convert.ToString(Buf[offset], 16);
-            String m_BufferToDataDatemonth = System.Convert.ToString(Buf[offset + 1], 16);
-            String m_BufferToDataDateday = System.Convert.ToString(Buf[offset + 2], 16);
-            String m_BufferToDataTimehour = System.Convert.ToString(Buf[offset + 3], 16);
-            String m_BufferToDataTimemin = System.Convert.ToString(Buf[offset + 4], 16);
-            value = new DateTime(System.Convert.ToInt32(m_BufferToDataDateyear, 10) + 2000, System.Convert.ToInt32(m_BufferToDataDatemonth, 10), System.Convert.ToInt32(m_BufferToDataDateday, 10),
-                System.Convert.ToInt32(m_BufferToDataTimehour, 10), System.Convert.ToInt32(m_BufferToDataTimemin, 10), 0);
+            String year = System.Convert.ToString(Buf[offset], 16);
+            String month = System.Convert.ToString(Buf[offset + 1], 16);
+            String day = System.Convert.ToString(Buf[offset + 2], 16);
+            String hour = System.Convert.ToString(Buf[offset + 3], 16);
+            String minute = System.Convert.ToString(Buf[offset + 4], 16);
+            value = new DateTime(System.Convert.ToInt32(year, 10) + 2000, System.Convert.ToInt32(month, 10), System.Convert.ToInt32(day, 10),
+                System.Convert.ToInt32(hour, 10), System.Convert.ToInt32(minute, 10), 0);
 
             return true;
         }
@@ -391,7 +388,7 @@ namespace LS2.Class
                             case DataType.dtDATETIME:
                                 {
                                     DateTime dtime = new DateTime(2000, 12, 30);
-                                    if (DataBufferDateTime(ref dtime, buf, offset, count))
+                                    if (BufferToDataDateTime(ref dtime, buf, offset, count))
                                     {
                                         value = dtime;
                                         return true;
@@ -401,7 +398,7 @@ namespace LS2.Class
                             case DataType.dtTIME:
                                 {
                                     DateTime dtime = new DateTime(2000, 12, 30);
-                                    if (DataBufferTime(ref dtime, buf, offset, count))
+                                    if (BufferToDataTime(ref dtime, buf, offset, count))
                                     {
                                         value = dtime;
                                         return true;
@@ -427,15 +424,14 @@ namespace LS2.Class
                                 }
                             case DataType.dtBCDE:
                                 {
-                                    return DataBufferBCDE((String)value, ref buf, offset, count);
+                                    return DataToBufferBcde((String)value, ref buf, offset, count);
                                 }
                             case DataType.dtBIN:
                                 {
                                     // Scales up by idec decimals and drops the fraction with
                                     // Math.Floor. 123.456 with idec 2 is stored as 12345, and
                                     // -0.001 with idec 2 floors to -1.
-                                    String svall = Math.Floor(Convert.ToDouble(value) * Math.Pow(10,
-                                            Convert.ToDouble(idec))).ToString();
+                                    String svall = Math.Floor(Convert.ToDouble(value) * Math.Pow(10, idec)).ToString();
                                     return DataToBufferBin(Convert.ToInt64(svall, 10), ref buf, offset, count, idec);
                                 }
                             case DataType.dtDATE:

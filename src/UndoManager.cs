@@ -10,7 +10,7 @@ namespace LS2.Class
     public class UndoManager : List<EditorItems>
     {
         private int index = 0;//撤消动作总序列
-        private int index2 = 0;//重做队列个数
+        private int redocount = 0;//重做队列个数
 
 
         private List<EditorItems> redoList = new List<EditorItems>();
@@ -54,7 +54,7 @@ namespace LS2.Class
             Add(i);
             // A new edit starts a new branch of history: what was undone can no longer be redone.
             redoList.Clear();
-            index2 = 0;
+            redocount = 0;
             index = Count - 1;//游标总序列依次加1，下一次撤销时重做的标签下标对应之前序列的标签
 
             Printevent();
@@ -64,11 +64,11 @@ namespace LS2.Class
         /// 回复上一次操作的标签
         /// </summary>
         /// <param name="sourceitems">撤销的标签</param>
-        /// <param name="descource">当前标签</param>
-        public void Resume(EditorItems sourceitems, EditorItems descource)
+        /// <param name="destitems">当前标签</param>
+        public void Resume(EditorItems sourceitems, EditorItems destitems)
         {
-            descource.Clear();
-            descource.Assign(sourceitems);
+            destitems.Clear();
+            destitems.Assign(sourceitems);
         }
         /// <summary>
         /// Moves the current snapshot to redoList and returns the one before it. For example, with
@@ -80,7 +80,7 @@ namespace LS2.Class
             if (Count > 0)
             {
                 redoList.Add(this[index]);
-                index2++;
+                redocount++;
                  RemoveAt(index);
                 index--;
             }
@@ -106,23 +106,23 @@ namespace LS2.Class
             return items;
         }
         /// <summary>
-        /// index2 counts undone snapshots. At 0, there is nothing to redo and it returns null.
+        /// redocount counts undone snapshots. At 0, there is nothing to redo and it returns null.
         /// </summary>
         public EditorItems Next()
         {
             EditorItems items = null;
-            index2--;
-            if (index2 < 0)
+            redocount--;
+            if (redocount < 0)
             {
-                index2 = 0;
+                redocount = 0;
                 return null;
             }
-            if (index2 < redoList.Count)
+            if (redocount < redoList.Count)
             {
-                items = redoList[index2];
-                Add(redoList[index2]);
+                items = redoList[redocount];
+                Add(redoList[redocount]);
                 index = Count - 1;
-                redoList.RemoveAt(index2);
+                redoList.RemoveAt(redocount);
                 // The event is raised after the snapshot moves back, so it reflects the redo.
                 Printevent();
             }

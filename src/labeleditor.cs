@@ -22,7 +22,7 @@ namespace LS2.Class
         private float coefficient = 1.0f;
 
         private RuleAndGrid hRule = null;//横向标尺
-        private RuleAndGrid fRule = null;//纵向标尺
+        private RuleAndGrid vRule = null;//纵向标尺
 
         private EditorItem dragitem = null;//正在移动或改变大小的元素
         private labelcorneritem dragcorner = null;//正在拖动的控制点
@@ -89,10 +89,10 @@ namespace LS2.Class
         }
         #endregion
 
-        public void setRule(RuleAndGrid h, RuleAndGrid f)
+        public void setRule(RuleAndGrid h, RuleAndGrid v)
         {
             hRule = h;
-            fRule = f;
+            vRule = v;
         }
 
         public void Clear()
@@ -143,7 +143,7 @@ namespace LS2.Class
                     + (int)(Width / coefficient) + "," + (int)(Height / coefficient) + "," + labelguid + "," + labeltemplettype);
                 foreach (EditorItem item in labelitems)
                 {
-                    sw.WriteLine(isTBS ? item.exceutetbs(coefficient) : item.execute(coefficient));
+                    sw.WriteLine(isTBS ? item.executetbs(coefficient) : item.execute(coefficient));
                 }
             }
         }
@@ -268,7 +268,7 @@ namespace LS2.Class
         {
             base.OnMouseMove(e);
             if (hRule != null) hRule.SetPointer(e.X);
-            if (fRule != null) fRule.SetPointer(e.Y);
+            if (vRule != null) vRule.SetPointer(e.Y);
             int dx = e.X - downpoint.X;
             int dy = e.Y - downpoint.Y;
             if (isrubberband)
