@@ -30,32 +30,32 @@ namespace LS2.Class
                 // Sizes above 300 are clamped to 300, which bounds the surface that is allocated
                 // below.
                 if (fontSize > 300)
-                    fontSize = (float)300;
-                string PriceTemp1 = "";
-                string PriceTemp2 = "";
+                    fontSize = 300;
+                string integerpart = "";
+                string decimalpart = "";
 
                 // The text is split only when the dot is past the first character. A leading dot,
-                // or no dot at all, leaves the whole text in PriceTemp1 and PriceTemp2 empty.
+                // or no dot at all, leaves the whole text in integerpart and decimalpart empty.
                 if (text.IndexOf(".")>0)
                 {
                     if (pricestyle != (int)PriceStyleOption.NoDecimal)
                     {
                         // The dot stays with the integer part, so "12.50" gives "12." and "50".
                         // The dot is drawn at full size and the decimals start right after it.
-                        PriceTemp1 = text.Substring(0, text.IndexOf(".") + 1).TrimEnd();
-                        PriceTemp2 = text.Substring(text.IndexOf(".") + 1).TrimEnd();
+                        integerpart = text.Substring(0, text.IndexOf(".") + 1).TrimEnd();
+                        decimalpart = text.Substring(text.IndexOf(".") + 1).TrimEnd();
                     }   
                     else
                     {
                         // The NoDecimal style keeps the whole string, dot and decimals included,
                         // in the large font.
-                        PriceTemp1 = text;
+                        integerpart = text;
                     }
                  
                 }
                 else
                 {
-                    PriceTemp1 = text;
+                    integerpart = text;
                 }
 
 
@@ -76,7 +76,7 @@ namespace LS2.Class
                     // The width of the whole text is measured but not used to size the image. The
                     // image width comes from the two parts measured separately.
                     float textwidth = TextPaint.MeasureText(text);
-                    float PriceTemp1textwidth = TextPaint.MeasureText(PriceTemp1);
+                    float integerwidth = TextPaint.MeasureText(integerpart);
                     SKFontMetrics metric = TextPaint.FontMetrics;
 
 
@@ -84,21 +84,21 @@ namespace LS2.Class
                     // ascent -45 and descent 12 give 57.
                     float textHeight = metric.Descent - metric.Ascent;
 
-                    SKPaint DotPaint = new SKPaint();
-                    DotPaint.Color = fontColor;
-                    DotPaint.IsAntialias = true;
+                    SKPaint decimalpaint = new SKPaint();
+                    decimalpaint.Color = fontColor;
+                    decimalpaint.IsAntialias = true;
                     // The decimals are drawn at half the main size. Their width must be measured
                     // with this paint, not TextPaint.
-                    DotPaint.TextSize = (fontSize / 2);
-                    DotPaint.Typeface = Pub.numberTypeface;
+                    decimalpaint.TextSize = (fontSize / 2);
+                    decimalpaint.Typeface = Pub.numberTypeface;
                 
-                    float PriceTemp2textwidth = DotPaint.MeasureText(PriceTemp2);
+                    float decimalwidth = decimalpaint.MeasureText(decimalpart);
 
                     // The width is the large part plus the half-size decimals, truncated to whole
                     // pixels. An empty or all-space text gives width 0, and the failure is caught
                     // below.
                     SKImageInfo info = new SKImageInfo(
-                                      (int)(PriceTemp1textwidth + PriceTemp2textwidth), (int)textHeight);
+                                      (int)(integerwidth + decimalwidth), (int)textHeight);
 
                     using (SKSurface surface = SKSurface.Create(info))
                     {
@@ -108,20 +108,20 @@ namespace LS2.Class
                         canvas.Clear(SKColors.Transparent);
                         // Passing -Ascent as y puts the baseline one ascent below the top, so the
                         // tallest glyphs touch row 0.
-                        canvas.DrawText(PriceTemp1, -metric.Leading, -metric.Ascent, TextPaint);
+                        canvas.DrawText(integerpart, -metric.Leading, -metric.Ascent, TextPaint);
 
                         if (pricestyle == (int)PriceStyleOption.XYZW) //1
                         {
                             // In the XYZW style the decimals use half the height as their
                             // baseline. This raises them toward the top of the digits, like a
                             // superscript.
-                            canvas.DrawText(PriceTemp2, -metric.Leading + PriceTemp1textwidth, textHeight / 2, DotPaint);
+                            canvas.DrawText(decimalpart, -metric.Leading + integerwidth, textHeight / 2, decimalpaint);
                         }
                         else if (pricestyle == (int)PriceStyleOption.XYC)
                         {
                             // In the XYC style the decimals share the main baseline, so the small
                             // digits sit level with the bottom of the large ones.
-                            canvas.DrawText(PriceTemp2, -metric.Leading + PriceTemp1textwidth, -metric.Ascent, DotPaint);
+                            canvas.DrawText(decimalpart, -metric.Leading + integerwidth, -metric.Ascent, decimalpaint);
                         }
 
                         // The strike-through runs across the full image width at half height, so
@@ -132,9 +132,9 @@ namespace LS2.Class
                         }
 
 
-                        // DotPaint is not in a using block, so it is released here by hand, after
+                        // decimalpaint is not in a using block, so it is released here by hand, after
                         // its last DrawText.
-                        DotPaint.Dispose();
+                        decimalpaint.Dispose();
                         
                         using (SKImage image = surface.Snapshot())
                         {
@@ -188,8 +188,8 @@ namespace LS2.Class
             // keep it too.
             float x = 3.0f;
             float y = 0.0f;
-            string PriceTemp1 = "";
-            string PriceTemp2 = "";
+            string integerpart = "";
+            string decimalpart = "";
 
             // The split rule matches DrawPriceWithSkia: the dot must be past the first character,
             // and the dot stays in the integer part.
@@ -197,22 +197,22 @@ namespace LS2.Class
             {
                 if (pricestyle != (int)PriceStyleOption.NoDecimal)
                 {
-                    PriceTemp1 = s.Substring(0, s.IndexOf(".") + 1).TrimEnd();
-                    PriceTemp2 = s.Substring(s.IndexOf(".") + 1).TrimEnd();
+                    integerpart = s.Substring(0, s.IndexOf(".") + 1).TrimEnd();
+                    decimalpart = s.Substring(s.IndexOf(".") + 1).TrimEnd();
                 }
                 else
                 {
-                    PriceTemp1 = s;
+                    integerpart = s;
                 }
             }
             else
             {
-                PriceTemp1 = s;
+                integerpart = s;
             }
 
             // GenericTypographic measures without GDI+ padding, so adding the two widths gives
             // where the decimals start. The 1500 is only the layout width limit.
-            float width = g.MeasureString(PriceTemp1, font, 1500, StringFormat.GenericTypographic).Width;
+            float width = g.MeasureString(integerpart, font, 1500, StringFormat.GenericTypographic).Width;
 
             float height = font.GetHeight(g);
             // This is the ascent in pixels: the line height scaled by cell ascent over line
@@ -223,15 +223,15 @@ namespace LS2.Class
             // The decimals use two thirds of the main size, rounded to two places. A size of 24
             // gives 16, and a size of 10 gives 6.67. This Font is disposed after the last
             // DrawString.
-            Font font02 = new Font(font.Name, (float)Math.Round(font.Size / 1.5, 2), font.Style);
-            float width02 = g.MeasureString(PriceTemp2, font02, 1500, StringFormat.GenericTypographic).Width;
+            Font decimalfont = new Font(font.Name, (float)Math.Round(font.Size / 1.5, 2), font.Style);
+            float decimalwidth = g.MeasureString(decimalpart, decimalfont, 1500, StringFormat.GenericTypographic).Width;
 
 
 
-            float height02 = font02.GetHeight(g);
+            float decimalheight = decimalfont.GetHeight(g);
             // The smaller font's ascent is computed the same way. Only its difference from
             // actualHeight is used, to line up the bottoms of the two parts.
-            float actualHeight02 = height02 / font02.FontFamily.GetLineSpacing(font02.Style) * font02.FontFamily.GetCellAscent(font02.Style);
+            float actualdecimalheight = decimalheight / decimalfont.FontFamily.GetLineSpacing(decimalfont.Style) * decimalfont.FontFamily.GetCellAscent(decimalfont.Style);
 
             if (format.Alignment == StringAlignment.Near)
             {
@@ -240,13 +240,13 @@ namespace LS2.Class
             else if (format.Alignment == StringAlignment.Center)
             {
                 //计算边距。
-                x = ((rect.Right - width - width02) / 2);
+                x = ((rect.Right - width - decimalwidth) / 2);
             }
             else if (format.Alignment == StringAlignment.Far)
             {
                 // Far alignment places the right edge of both parts 3 pixels inside rect.Right,
                 // mirroring the 3-pixel left margin.
-                x = rect.Right - width - width02 - 3.0f; ;
+                x = rect.Right - width - decimalwidth - 3.0f;
             }
 
             if (format.LineAlignment == StringAlignment.Near)
@@ -264,25 +264,25 @@ namespace LS2.Class
                 y = rect.Height - actualHeight - 3.0f;
             }
 
-            g.DrawString(PriceTemp1, font, brush, new PointF(x, y), StringFormat.GenericTypographic);
+            g.DrawString(integerpart, font, brush, new PointF(x, y), StringFormat.GenericTypographic);
 
             // Every style except XYC draws the decimals with their top level with the top of the
             // large digits.
             if (pricestyle != (int)PriceStyleOption.XYC)
             {
-                g.DrawString(PriceTemp2, font02, brush, new PointF(x + width, y), StringFormat.GenericTypographic);
+                g.DrawString(decimalpart, decimalfont, brush, new PointF(x + width, y), StringFormat.GenericTypographic);
             }
             else
             {
                 // In XYC the small part is shifted down by the difference in ascent, so the two
                 // baselines coincide. It is also pulled 2 pixels left toward the dot.
-                g.DrawString(PriceTemp2, font02, brush, new PointF(x + width - 2.0f, y + actualHeight - actualHeight02), StringFormat.GenericTypographic);
+                g.DrawString(decimalpart, decimalfont, brush, new PointF(x + width - 2.0f, y + actualHeight - actualdecimalheight), StringFormat.GenericTypographic);
             }
-            font02.Dispose();
+            decimalfont.Dispose();
 
             // The return value is a character count, with the dot included, not a width. "12.50"
             // returns 5.
-            return PriceTemp1.Length + PriceTemp2.Length;
+            return integerpart.Length + decimalpart.Length;
         }
         /// <summary>
         /// 生成二维码图片
@@ -290,16 +290,12 @@ namespace LS2.Class
         /// <returns>位图</returns>
         public Bitmap DrawQRCode()
         {
-            Bitmap img = null;
-            // The size factor is cast to int first, so a fractional setting is truncated before it
-            // is used.
             int multiple = (int)xgtwodimensioncodesize;
 
             // Integer division applies after the multiplication. For example, 9 * 2 / 3 gives 6,
             // and 4 * 1 / 3 gives 1. The other arguments are fixed: byte mode, 7, and correction
             // level L.
-            img = (Bitmap)qrencoder.Encode(Caption, QRCodeEncoder.ENCODE_MODE.BYTE, (int)twodimensioncode * multiple / 3, 7, QRCodeEncoder.ERROR_CORRECTION.L);
-            return img;
+            return qrencoder.Encode(Caption, QRCodeEncoder.ENCODE_MODE.BYTE, (int)twodimensioncode * multiple / 3, 7, QRCodeEncoder.ERROR_CORRECTION.L);
         }
 
         /// <summary>
@@ -480,7 +476,7 @@ namespace LS2.Class
                 case FontOption.Font14:
                     // Language id 4 is marked as Thai. In that language this case ignores hzFlag
                     // and always uses the 16x32 glyphs.
-                    if (Pub.CurrentlyLanguageId == 4)//泰文
+                    if (Pub.CurrentlyLanguageId == (int)LanguageType.TH)//泰文
                     {
                         Bitmap bmpz = DrawString2bmp("16x32", caption, new Size(16 * stringlength, 32), StringAlignment.Near, fontthickness == 1, bc, fc);
                         bmp = new Bitmap(bmpz, new Size(32 * stringlength, 96));
@@ -524,7 +520,7 @@ namespace LS2.Class
                     }
                     break;
                 case FontOption.Font17:
-                    if (Pub.CurrentlyLanguageId == 4)//泰文
+                    if (Pub.CurrentlyLanguageId == (int)LanguageType.TH)//泰文
                     {
                         Bitmap bmpz = DrawString2bmp("24x16", caption, new Size(24 * stringlength, 16), StringAlignment.Near, fontthickness == 1, bc, fc);
                         bmp = new Bitmap(bmpz, new Size(24 * stringlength, 16));
@@ -553,35 +549,35 @@ namespace LS2.Class
                 // Font25 through Font38 draw only when the language id is 4. For any other
                 // language they leave bmp null, and null is returned.
                 case FontOption.Font25:
-                    if (Pub.CurrentlyLanguageId == 4)//泰文
+                    if (Pub.CurrentlyLanguageId == (int)LanguageType.TH)//泰文
                     {
                         Bitmap bmpz2 = DrawString2bmp("8x8", caption, new Size(8 * stringlength, 8), StringAlignment.Near, fontthickness == 1, bc, fc);
                         bmp = new Bitmap(bmpz2, new Size(8 * stringlength, 8));
                     }
                     break;
                 case FontOption.Font26:
-                    if (Pub.CurrentlyLanguageId == 4)//泰文
+                    if (Pub.CurrentlyLanguageId == (int)LanguageType.TH)//泰文
                     {
                         Bitmap bmpz2 = DrawString2bmp("8x12", caption, new Size(8 * stringlength, 12), StringAlignment.Near, fontthickness == 1, bc, fc);
                         bmp = new Bitmap(bmpz2, new Size(8 * stringlength, 12));
                     }
                     break;
                 case FontOption.Font27:
-                    if (Pub.CurrentlyLanguageId == 4)//泰文
+                    if (Pub.CurrentlyLanguageId == (int)LanguageType.TH)//泰文
                     {
                         Bitmap bmpz2 = DrawString2bmp("12x12", caption, new Size(12 * stringlength, 12), StringAlignment.Near, fontthickness == 1, bc, fc);
                         bmp = new Bitmap(bmpz2, new Size(12 * stringlength, 12));
                     }
                     break;
                 case FontOption.Font28:
-                    if (Pub.CurrentlyLanguageId == 4)//泰文
+                    if (Pub.CurrentlyLanguageId == (int)LanguageType.TH)//泰文
                     {
                         Bitmap bmpz2 = DrawString2bmp("12x18", caption, new Size(12 * stringlength, 18), StringAlignment.Near, fontthickness == 1, bc, fc);
                         bmp = new Bitmap(bmpz2, new Size(12 * stringlength, 18));
                     }
                     break;
                 case FontOption.Font29:
-                    if (Pub.CurrentlyLanguageId == 4)//泰文
+                    if (Pub.CurrentlyLanguageId == (int)LanguageType.TH)//泰文
                     {
                         // The canvas height of 19 is larger than the 16-pixel glyph height, which
                         // leaves blank rows that the stretch to 35 also scales.
@@ -590,63 +586,63 @@ namespace LS2.Class
                     }
                     break;
                 case FontOption.Font30:
-                    if (Pub.CurrentlyLanguageId == 4)//泰文
+                    if (Pub.CurrentlyLanguageId == (int)LanguageType.TH)//泰文
                     {
                         Bitmap bmpz2 = DrawString2bmp("6x12", caption, new Size(6 * stringlength, 12), StringAlignment.Near, fontthickness == 1, bc, fc);
                         bmp = new Bitmap(bmpz2, new Size(6 * stringlength, 12));
                     }
                     break;
                 case FontOption.Font31:
-                    if (Pub.CurrentlyLanguageId == 4)//泰文
+                    if (Pub.CurrentlyLanguageId == (int)LanguageType.TH)//泰文
                     {
                         Bitmap bmpz2 = DrawString2bmp("8x16", caption, new Size(8 * stringlength, 17), StringAlignment.Near, fontthickness == 1, bc, fc);
                         bmp = new Bitmap(bmpz2, new Size(8 * stringlength, 17));
                     }
                     break;
                 case FontOption.Font32:
-                    if (Pub.CurrentlyLanguageId == 4)//泰文
+                    if (Pub.CurrentlyLanguageId == (int)LanguageType.TH)//泰文
                     {
                         Bitmap bmpz2 = DrawString2bmp("8x16", caption, new Size(8 * stringlength, 22), StringAlignment.Near, fontthickness == 1, bc, fc);
                         bmp = new Bitmap(bmpz2, new Size(8 * stringlength, 22));
                     }
                     break;
                 case FontOption.Font33:
-                    if (Pub.CurrentlyLanguageId == 4)//泰文
+                    if (Pub.CurrentlyLanguageId == (int)LanguageType.TH)//泰文
                     {
                         Bitmap bmpz2 = DrawString2bmp("8x16", caption, new Size(8 * stringlength, 16), StringAlignment.Near, fontthickness == 1, bc, fc);
                         bmp = new Bitmap(bmpz2, new Size(10 * stringlength, 30));
                     }
                     break;
                 case FontOption.Font34:
-                    if (Pub.CurrentlyLanguageId == 4) //泰文
+                    if (Pub.CurrentlyLanguageId == (int)LanguageType.TH) //泰文
                     {
                         Bitmap bmpz2 = DrawString2bmp("8x16", caption, new Size(8 * stringlength, 16), StringAlignment.Near, fontthickness == 1, bc, fc);
                         bmp = new Bitmap(bmpz2, new Size(12 * stringlength, 16));
                     }
                     break;
                 case FontOption.Font35:
-                    if (Pub.CurrentlyLanguageId == 4) //泰文
+                    if (Pub.CurrentlyLanguageId == (int)LanguageType.TH) //泰文
                     {
                         Bitmap bmpz2 = DrawString2bmp("8x16", caption, new Size(8 * stringlength, 16), StringAlignment.Near, fontthickness == 1, bc, fc);
                         bmp = new Bitmap(bmpz2, new Size(14 * stringlength, 28));
                     }
                     break;
                 case FontOption.Font36:
-                    if (Pub.CurrentlyLanguageId == 4) //泰文
+                    if (Pub.CurrentlyLanguageId == (int)LanguageType.TH) //泰文
                     {
                         Bitmap bmpz2 = DrawString2bmp("8x16", caption, new Size(8 * stringlength, 16), StringAlignment.Near, fontthickness == 1, bc, fc);
                         bmp = new Bitmap(bmpz2, new Size(16 * stringlength, 34));
                     }
                     break;
                 case FontOption.Font37:
-                    if (Pub.CurrentlyLanguageId == 4) //泰文
+                    if (Pub.CurrentlyLanguageId == (int)LanguageType.TH) //泰文
                     {
                         Bitmap bmpz2 = DrawString2bmp("8x16", caption, new Size(8 * stringlength, 16), StringAlignment.Near, fontthickness == 1, bc, fc);
                         bmp = new Bitmap(bmpz2, new Size(16 * stringlength, 44));
                     }
                     break;
                 case FontOption.Font38:
-                    if (Pub.CurrentlyLanguageId == 4) //泰文
+                    if (Pub.CurrentlyLanguageId == (int)LanguageType.TH) //泰文
                     {
                         Bitmap bmpz2 = DrawString2bmp("8x16", caption, new Size(8 * stringlength, 16), StringAlignment.Near, fontthickness == 1, bc, fc);
                         bmp = new Bitmap(bmpz2, new Size(20 * stringlength, 60));
@@ -749,9 +745,9 @@ namespace LS2.Class
         {
             // Scan0 points to the first row. Each pixel is written as 3 bytes in blue, green, red
             // order, so bgRed sets only the third byte.
-            byte* ptr = (byte*)(void*)bmpData.Scan0;
+            byte* ptr = (byte*)bmpData.Scan0;
 
-            for (int i = 0; i < (int)bmpData.Height; i++)
+            for (int i = 0; i < bmpData.Height; i++)
             {
                 for (int j = 0; j < bmpData.Width; j++)
                 {

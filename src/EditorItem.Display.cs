@@ -158,20 +158,19 @@ namespace LS2.Class
             e.Clear(Color.White);
             // An alignment value outside the three listed cases leaves the StringFormat at its
             // default, which is Near.
-            switch ((HorizontalOption)this.HorizontalAlign)
+            switch (this.horizontalAlign)
             {
                 case HorizontalOption.hoLeft: sf.Alignment = System.Drawing.StringAlignment.Near; break;
                 case HorizontalOption.hoCenter: sf.Alignment = System.Drawing.StringAlignment.Center; break;
                 case HorizontalOption.hoRight: sf.Alignment = System.Drawing.StringAlignment.Far; break;
             }
-            switch ((VerticalOption)this.VerticalAlign)
+            switch (this.verticalAlign)
             {
                 case VerticalOption.hoTop: sf.LineAlignment = System.Drawing.StringAlignment.Near; break;
                 case VerticalOption.hoCenter: sf.LineAlignment = System.Drawing.StringAlignment.Center; break;
                 case VerticalOption.hoBottom: sf.LineAlignment = System.Drawing.StringAlignment.Far; break;
             }
             System.Drawing.SolidBrush b = new System.Drawing.SolidBrush(System.Drawing.Color.Black);
-            System.Drawing.SolidBrush b1 = new System.Drawing.SolidBrush(System.Drawing.Color.White);
             System.Drawing.Rectangle rect = this.Rect;
             // For 90 and 270 degree rotation the text is laid out on the unrotated shape, so width
             // and height are swapped before the layout box is built.
@@ -195,17 +194,17 @@ namespace LS2.Class
             // This draws one text item into the label at Rect. The path taken depends on the
             // package mode, the label mode index, the item id and the rotation. The font used for
             // drawing is this.font, assigned on the next lines.
-            fontRecord tempfont = this.GetFontInfo((FontOption)this.Fonttype);
+            fontRecord tempfont = this.GetFontInfo(this.fonttype);
             System.Drawing.Font font = cfont.CreateFont("Arial", tempfont.width, tempfont.height);
             font = this.font;
             System.Drawing.StringFormat sf = new System.Drawing.StringFormat();
-            switch ((HorizontalOption)this.HorizontalAlign)
+            switch (this.horizontalAlign)
             {
                 case HorizontalOption.hoLeft: sf.Alignment = System.Drawing.StringAlignment.Near; break;
                 case HorizontalOption.hoCenter: sf.Alignment = System.Drawing.StringAlignment.Center; break;
                 case HorizontalOption.hoRight: sf.Alignment = System.Drawing.StringAlignment.Far; break;
             }
-            switch ((VerticalOption)this.VerticalAlign)
+            switch (this.verticalAlign)
             {
                 case VerticalOption.hoTop: sf.LineAlignment = System.Drawing.StringAlignment.Near; break;
                 case VerticalOption.hoCenter: sf.LineAlignment = System.Drawing.StringAlignment.Center; break;
@@ -213,19 +212,19 @@ namespace LS2.Class
             }
 
             System.Drawing.Bitmap mark = null;
-            System.Drawing.SolidBrush blackBrush = new System.Drawing.SolidBrush(System.Drawing.Color.Black);
+            System.Drawing.SolidBrush textbrush = new System.Drawing.SolidBrush(System.Drawing.Color.Black);
 
             // The background stays transparent unless a mode branch below picks a colour.
             System.Drawing.SolidBrush bgBrush = new System.Drawing.SolidBrush(System.Drawing.Color.Transparent);
             switch (this.pdataoption)
             {
                 case PackageDataOption.pdoNULL:
-                    System.Drawing.Pen mypen = new System.Drawing.Pen(Color.Black, 2);
+                    System.Drawing.Pen strikepen = new System.Drawing.Pen(Color.Black, 2);
                     // These two offset horizontal segments across the middle of the box are drawn
                     // only for ids 3003 and 3004, after the text.
                     System.Drawing.Point p11 = new System.Drawing.Point(this.Rect.Left + this.Width - 5, this.Rect.Top + this.Rect.Height / 2 - 2), p12 = new System.Drawing.Point(this.Rect.Left, this.Rect.Top + this.Rect.Height / 2 - 2),
                         p21 = new System.Drawing.Point(this.Rect.Left + this.Width, this.Rect.Top + this.Rect.Height / 2 + 5), p22 = new System.Drawing.Point(this.Rect.Left + 5, this.Rect.Top + this.Rect.Height / 2 + 5);
-                    System.Drawing.SolidBrush tempBrush = new System.Drawing.SolidBrush(Color.FromName("Silver"));
+                    System.Drawing.SolidBrush namebrush = new System.Drawing.SolidBrush(Color.FromName("Silver"));
                     // Label modes 3, 4, 5, 6 and 13 take their colours from epforeground and
                     // epbackground, which offer a smaller palette. Modes 7, 8 and 12 use
                     // foreground and background. All other modes fall through to the GDI+ text
@@ -234,22 +233,22 @@ namespace LS2.Class
                     {
                         // If no foreground case matches, the text stays black in both GDI+ and
                         // Skia.
-                        var skbgcolor = SkiaSharp.SKColors.Black;
+                        var skcolor = SkiaSharp.SKColors.Black;
                         if (this.epforeground == ForegroundColor.fgWhite)
                         {
-                            blackBrush.Color = Color.White; skbgcolor = SkiaSharp.SKColors.White;
+                            textbrush.Color = Color.White; skcolor = SkiaSharp.SKColors.White;
                         }
                         else if (this.epforeground == ForegroundColor.fgRed)
                         {
-                            blackBrush.Color = Color.Red; skbgcolor = SkiaSharp.SKColors.Red;
+                            textbrush.Color = Color.Red; skcolor = SkiaSharp.SKColors.Red;
                         }
                         else if (this.epforeground == ForegroundColor.fgBlack)
                         {
-                            blackBrush.Color = Color.Black; skbgcolor = SkiaSharp.SKColors.Black;
+                            textbrush.Color = Color.Black; skcolor = SkiaSharp.SKColors.Black;
                         }
                         else if (this.epforeground == ForegroundColor.fgYellow)
                         {
-                            blackBrush.Color = Color.Yellow; skbgcolor = SkiaSharp.SKColors.Yellow;
+                            textbrush.Color = Color.Yellow; skcolor = SkiaSharp.SKColors.Yellow;
                         }
                         if (this.epbackground == BackgroundColor.bgWhite)
                         {
@@ -283,7 +282,6 @@ namespace LS2.Class
                         // dimension is clamped to at least 1 pixel.
                         Bitmap bitmaptemp = new Bitmap(this.Rect.Width <= 0 ? 1 : this.Rect.Width, this.Rect.Height <= 0 ? 1 : this.Rect.Height);
                         Bitmap bitmaptemp2 = new Bitmap(tempRect.Width <= 0 ? 1 : tempRect.Width, tempRect.Height <= 0 ? 1 : tempRect.Height);
-                        System.Drawing.RectangleF newrect = new System.Drawing.RectangleF(0, 0, tempRect.Width, tempRect.Height);
                         Graphics gTemp = Graphics.FromImage(bitmaptemp);
                         gTemp.TextRenderingHint = System.Drawing.Text.TextRenderingHint.SingleBitPerPixelGridFit;
 
@@ -297,18 +295,18 @@ namespace LS2.Class
                         // settings. Every other id is drawn as plain text.
                         if (this.id == 9302 || this.id == 9303 || this.id == 9304 || this.id == 9305 || this.id == 9320 || this.id == 9322 || this.id == 9324)//价格
                         {
-                            bitmaptemp2 = DrawPriceWithSkia(this.Caption, font.Size, skbgcolor, (int)pricestyle, strikeout);
+                            bitmaptemp2 = DrawPriceWithSkia(this.Caption, font.Size, skcolor, (int)pricestyle, strikeout);
                         }
                         else//新的生成字形
                         {
-                            bitmaptemp2 = DrawTextWithSkia(this.Caption, font.Size, skbgcolor);
+                            bitmaptemp2 = DrawTextWithSkia(this.Caption, font.Size, skcolor);
                         }
 
                         // The offsets are computed from the text bitmap before it is rotated. For
                         // 90 and 270 degrees its width and height will be swapped after
                         // RotateFlip, so those cases use the opposite dimension.
                         int tempX = 0, tempY = 0;
-                        switch ((HorizontalOption)this.HorizontalAlign)
+                        switch (this.horizontalAlign)
                         {
                             case HorizontalOption.hoLeft:
                                 {
@@ -316,8 +314,7 @@ namespace LS2.Class
                                     break;
                                 }
                             case HorizontalOption.hoCenter:
-                                // A cast value of 0 is treated the same as Eddy0.
-                                if ((int)shapeeddy == 0 || this.shapeeddy == LabelEddy.Eddy180)
+                                if (shapeeddy == LabelEddy.Eddy0 || this.shapeeddy == LabelEddy.Eddy180)
                                 {
                                     // As an example, Rect.Width of 100 with text 60 wide gives
                                     // tempX = 20. Text wider than Rect gives a negative offset, so
@@ -330,7 +327,7 @@ namespace LS2.Class
                                 }
                                 break;
                             case HorizontalOption.hoRight:
-                                if ((int)shapeeddy == 0 || this.shapeeddy == LabelEddy.Eddy180)
+                                if (shapeeddy == LabelEddy.Eddy0 || this.shapeeddy == LabelEddy.Eddy180)
                                 {
                                     tempX = Rect.Width - bitmaptemp2.Width;
                                 }
@@ -340,7 +337,7 @@ namespace LS2.Class
                                 }
                                 break;
                         }
-                        switch ((VerticalOption)this.VerticalAlign)
+                        switch (this.verticalAlign)
                         {
                             case VerticalOption.hoTop:
                                 {
@@ -353,7 +350,7 @@ namespace LS2.Class
                                 }
 
                             case VerticalOption.hoCenter:
-                                if ((int)shapeeddy == 0 || shapeeddy == LabelEddy.Eddy180)
+                                if (shapeeddy == LabelEddy.Eddy0 || shapeeddy == LabelEddy.Eddy180)
                                 {
                                     tempY = (Rect.Height - bitmaptemp2.Height) / 2;
                                 }
@@ -363,7 +360,7 @@ namespace LS2.Class
                                 }
                                 break;
                             case VerticalOption.hoBottom:
-                                if ((int)shapeeddy == 0 || shapeeddy == LabelEddy.Eddy180)
+                                if (shapeeddy == LabelEddy.Eddy0 || shapeeddy == LabelEddy.Eddy180)
                                 {
                                     // When the text is taller than Rect it is pinned to the top
                                     // (0) instead of going above the box. The rotated branch below
@@ -408,67 +405,67 @@ namespace LS2.Class
                         if (this.foreground == ForegroundColor.fgWhite)
                         {
 
-                            blackBrush.Color = Color.White; skcolor = SkiaSharp.SKColors.White;
+                            textbrush.Color = Color.White; skcolor = SkiaSharp.SKColors.White;
                         }
                         else if (this.foreground == ForegroundColor.fgRed)
                         {
 
-                            blackBrush.Color = Color.Red; skcolor = SkiaSharp.SKColors.Red;
+                            textbrush.Color = Color.Red; skcolor = SkiaSharp.SKColors.Red;
                         }
                         else if (this.foreground == ForegroundColor.fgBlack)
                         {
 
-                            blackBrush.Color = Color.Black; skcolor = SkiaSharp.SKColors.Black;
+                            textbrush.Color = Color.Black; skcolor = SkiaSharp.SKColors.Black;
                         }
                         else if (this.foreground == ForegroundColor.fgBlue)
                         {
 
-                            blackBrush.Color = Color.Blue; skcolor = SkiaSharp.SKColors.Blue;
+                            textbrush.Color = Color.Blue; skcolor = SkiaSharp.SKColors.Blue;
                         }
                         else if (this.foreground == ForegroundColor.fgBrown)
                         {
 
-                            blackBrush.Color = Color.Brown; skcolor = SkiaSharp.SKColors.Brown;
+                            textbrush.Color = Color.Brown; skcolor = SkiaSharp.SKColors.Brown;
                         }
                         else if (this.foreground == ForegroundColor.fgCyan)
                         {
 
-                            blackBrush.Color = Color.Cyan; skcolor = SkiaSharp.SKColors.Cyan;
+                            textbrush.Color = Color.Cyan; skcolor = SkiaSharp.SKColors.Cyan;
                         }
                         else if (this.foreground == ForegroundColor.fgDarkgrey)
                         {
 
-                            blackBrush.Color = Color.DarkGray; skcolor = SkiaSharp.SKColors.DarkGray;
+                            textbrush.Color = Color.DarkGray; skcolor = SkiaSharp.SKColors.DarkGray;
                         }
                         else if (this.foreground == ForegroundColor.fgGreen)
                         {
 
-                            blackBrush.Color = Color.Green; skcolor = SkiaSharp.SKColors.Green;
+                            textbrush.Color = Color.Green; skcolor = SkiaSharp.SKColors.Green;
                         }
                         else if (this.foreground == ForegroundColor.fgOlivine)
                         {
 
-                            blackBrush.Color = Color.Olive; skcolor = SkiaSharp.SKColors.Olive;
+                            textbrush.Color = Color.Olive; skcolor = SkiaSharp.SKColors.Olive;
                         }
                         else if (this.foreground == ForegroundColor.fgorange)
                         {
 
-                            blackBrush.Color = Color.Orange; skcolor = SkiaSharp.SKColors.Orange;
+                            textbrush.Color = Color.Orange; skcolor = SkiaSharp.SKColors.Orange;
                         }
                         else if (this.foreground == ForegroundColor.fgPink)
                         {
 
-                            blackBrush.Color = Color.Pink; skcolor = SkiaSharp.SKColors.Pink;
+                            textbrush.Color = Color.Pink; skcolor = SkiaSharp.SKColors.Pink;
                         }
                         else if (this.foreground == ForegroundColor.fgPurple)
                         {
 
-                            blackBrush.Color = Color.Purple; skcolor = SkiaSharp.SKColors.Purple;
+                            textbrush.Color = Color.Purple; skcolor = SkiaSharp.SKColors.Purple;
                         }
                         else if (this.foreground == ForegroundColor.fgYellow)
                         {
 
-                            blackBrush.Color = Color.Yellow; skcolor = SkiaSharp.SKColors.Yellow;
+                            textbrush.Color = Color.Yellow; skcolor = SkiaSharp.SKColors.Yellow;
                         }
                         if (this.background == BackgroundColor.bgWhite)
                         {
@@ -549,7 +546,7 @@ namespace LS2.Class
                         }
 
                         int tempX = 0, tempY = 0;
-                        switch ((HorizontalOption)this.HorizontalAlign)
+                        switch (this.horizontalAlign)
                         {
                             case HorizontalOption.hoLeft:
                                 {
@@ -557,7 +554,7 @@ namespace LS2.Class
                                     break;
                                 }
                             case HorizontalOption.hoCenter:
-                                if ((int)this.shapeeddy == 0 || this.shapeeddy == LabelEddy.Eddy180)
+                                if (this.shapeeddy == LabelEddy.Eddy0 || this.shapeeddy == LabelEddy.Eddy180)
                                 {
                                     tempX = (Rect.Width - bitmaptemp2.Width) / 2;
                                 }
@@ -567,7 +564,7 @@ namespace LS2.Class
                                 }
                                 break;
                             case HorizontalOption.hoRight:
-                                if ((int)this.shapeeddy == 0 || this.shapeeddy == LabelEddy.Eddy180)
+                                if (this.shapeeddy == LabelEddy.Eddy0 || this.shapeeddy == LabelEddy.Eddy180)
                                 {
                                     tempX = Rect.Width - bitmaptemp2.Width;
                                 }
@@ -577,7 +574,7 @@ namespace LS2.Class
                                 }
                                 break;
                         }
-                        switch ((VerticalOption)this.VerticalAlign)
+                        switch (this.verticalAlign)
                         {
                             case VerticalOption.hoTop:
                                 {
@@ -589,7 +586,7 @@ namespace LS2.Class
                                 }
 
                             case VerticalOption.hoCenter:
-                                if ((int)this.shapeeddy == 0 || this.shapeeddy == LabelEddy.Eddy180)
+                                if (this.shapeeddy == LabelEddy.Eddy0 || this.shapeeddy == LabelEddy.Eddy180)
                                 {
                                     tempY = (Rect.Height - bitmaptemp2.Height) / 2;
                                 }
@@ -599,7 +596,7 @@ namespace LS2.Class
                                 }
                                 break;
                             case VerticalOption.hoBottom:
-                                if ((int)this.shapeeddy == 0 || this.shapeeddy == LabelEddy.Eddy180)
+                                if (this.shapeeddy == LabelEddy.Eddy0 || this.shapeeddy == LabelEddy.Eddy180)
                                 {
                                     tempY = Rect.Height - bitmaptemp2.Height < 0 ? 0 : Rect.Height - bitmaptemp2.Height;
                                 }
@@ -661,14 +658,14 @@ namespace LS2.Class
                                 if (ctemp.Length > 1)
                                     RowOffset = font.Size * 2 / 12;
 
-                                gtemp.DrawString(Caption, font, blackBrush, new System.Drawing.RectangleF(0, RowOffset, mark.Width, mark.Height), sf);
+                                gtemp.DrawString(Caption, font, textbrush, new System.Drawing.RectangleF(0, RowOffset, mark.Width, mark.Height), sf);
                                 gtemp.Dispose();
                             }
                         }
                         else
                         {
                             mark.Dispose();
-                            mark = this.DrawFont((FontOption)this.Fonttype, this.Caption, this.background, this.foreground);
+                            mark = this.DrawFont(this.fonttype, this.Caption, this.background, this.foreground);
                         }
 
 
@@ -677,7 +674,7 @@ namespace LS2.Class
                         mark.MakeTransparent(Color.Transparent);
 
                         int tempX = 0, tempY = 0;
-                        switch ((HorizontalOption)this.HorizontalAlign)
+                        switch (this.horizontalAlign)
                         {
                             case HorizontalOption.hoLeft:
                                 {
@@ -685,7 +682,7 @@ namespace LS2.Class
                                     break;
                                 }
                             case HorizontalOption.hoCenter:
-                                if ((int)this.shapeeddy == 0 || this.shapeeddy == LabelEddy.Eddy180)
+                                if (this.shapeeddy == LabelEddy.Eddy0 || this.shapeeddy == LabelEddy.Eddy180)
                                 {
                                     tempX = (Rect.Width - mark.Width) / 2;
                                 }
@@ -695,7 +692,7 @@ namespace LS2.Class
                                 }
                                 break;
                             case HorizontalOption.hoRight:
-                                if ((int)this.shapeeddy == 0 || this.shapeeddy == LabelEddy.Eddy180)
+                                if (this.shapeeddy == LabelEddy.Eddy0 || this.shapeeddy == LabelEddy.Eddy180)
                                 {
                                     tempX = Rect.Width - mark.Width;
                                 }
@@ -705,7 +702,7 @@ namespace LS2.Class
                                 }
                                 break;
                         }
-                        switch ((VerticalOption)this.VerticalAlign)
+                        switch (this.verticalAlign)
                         {
                             case VerticalOption.hoTop:
                                 {
@@ -716,7 +713,7 @@ namespace LS2.Class
                                 }
 
                             case VerticalOption.hoCenter:
-                                if ((int)this.shapeeddy == 0 || this.shapeeddy == LabelEddy.Eddy180)
+                                if (this.shapeeddy == LabelEddy.Eddy0 || this.shapeeddy == LabelEddy.Eddy180)
                                 {
                                     tempY = (Rect.Height - mark.Height) / 2;
                                 }
@@ -726,7 +723,7 @@ namespace LS2.Class
                                 }
                                 break;
                             case VerticalOption.hoBottom:
-                                if ((int)this.shapeeddy == 0 || this.shapeeddy == LabelEddy.Eddy180)
+                                if (this.shapeeddy == LabelEddy.Eddy0 || this.shapeeddy == LabelEddy.Eddy180)
                                 {
                                     tempY = Rect.Height - mark.Height;
                                 }
@@ -766,8 +763,8 @@ namespace LS2.Class
                         // directly on the label so they are not clipped to the text bitmap.
                         if (this.id == 3003 || this.id == 3004)
                         {
-                            e.DrawLine(mypen, p11, p12);
-                            e.DrawLine(mypen, p21, p22);
+                            e.DrawLine(strikepen, p11, p12);
+                            e.DrawLine(strikepen, p21, p22);
                         }
                     }
                     // In design mode the item's name is drawn in silver, with its baseline just
@@ -779,7 +776,7 @@ namespace LS2.Class
                         sf1.Alignment = System.Drawing.StringAlignment.Near;
                         sf1.LineAlignment = System.Drawing.StringAlignment.Far;
                         System.Drawing.Font font1 = new System.Drawing.Font("宋体", 9F);
-                        e.DrawString(this.name, font1, tempBrush, new System.Drawing.Point(this.Rect.X, this.Rect.Y + 2), sf1);
+                        e.DrawString(this.name, font1, namebrush, new System.Drawing.Point(this.Rect.X, this.Rect.Y + 2), sf1);
                     }
 
                     break;
@@ -804,7 +801,7 @@ namespace LS2.Class
                             Graphics gTemp = Graphics.FromImage(bitmaptemp);
                             gTemp.TextRenderingHint = System.Drawing.Text.TextRenderingHint.AntiAliasGridFit;
 
-                            gTemp.DrawString(this.Caption, font, blackBrush, newrect, sf);
+                            gTemp.DrawString(this.Caption, font, textbrush, newrect, sf);
                             switch (this.shapeeddy)
                             {
                                 case LabelEddy.Eddy0:
@@ -831,19 +828,16 @@ namespace LS2.Class
             // content is drawn, which hides the content on screen.
             if (this.Print == 0)
             {
-                blackBrush = new System.Drawing.SolidBrush(System.Drawing.Color.FromName("Silver"));
-                System.Drawing.SolidBrush b11;
-                b11 = new System.Drawing.SolidBrush(System.Drawing.Color.FromName("ButtonFace"));
-                e.FillRectangle(b11, this.Rect);
+                System.Drawing.SolidBrush buttonfacebrush = new System.Drawing.SolidBrush(System.Drawing.Color.FromName("ButtonFace"));
+                e.FillRectangle(buttonfacebrush, this.Rect);
             }
             else
             {
-                if (this.Frame == 1)
+                if (this.frame == FrameOption.foLine)
                 {
                     // The frame colour comes from the text brush's final colour, passed through
                     // CheckPenColor against the editor.
-                    System.Drawing.Pen pen = new System.Drawing.Pen(CheckPenColor(blackBrush.Color, editors), LineSize);
-                    System.Drawing.Rectangle rect = new System.Drawing.Rectangle(Rect.X - LineSize, Rect.Y - LineSize, Rect.Width + LineSize, Rect.Height + LineSize);
+                    System.Drawing.Pen pen = new System.Drawing.Pen(CheckPenColor(textbrush.Color, editors), LineSize);
                     this.displayshape(e, pen);
                 }
                 else
@@ -852,7 +846,7 @@ namespace LS2.Class
                         this.displayshape(e, blackPen);
                 }
                 // A filled package item draws its outline with the caller's pen.
-                if (this.Fill == 1 && this.pdataoption == PackageDataOption.pdoPackage)
+                if (this.fill == FillOption.Fill && this.pdataoption == PackageDataOption.pdoPackage)
                 {
                     this.displayshape(e, blackPen);
                 }

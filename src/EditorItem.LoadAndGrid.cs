@@ -21,62 +21,59 @@ namespace LS2.Class
 		/// </summary>
 		public void unexecute(string val, bool isTBS)
 		{
-			labeleditor labeleditor = new labeleditor();
 			try
 			{
 				int num = 0;
-				string text1 = val.ToString();
-				char[] chArray1 = new char[] { ',' };
-				string[] textArray1 = text1.Split(chArray1);
-				num = Convert.ToInt32(textArray1[0], 10);
+				string[] fields = val.Split(',');
+				num = Convert.ToInt32(fields[0], 10);
 				this.horizontalAlign = (HorizontalOption)num;
-				num = Convert.ToInt32(textArray1[1], 10);
+				num = Convert.ToInt32(fields[1], 10);
 				this.verticalAlign = (VerticalOption)num;
-				num = Convert.ToInt32(textArray1[2], 10);
+				num = Convert.ToInt32(fields[2], 10);
 				this.frame = (FrameOption)num;
 				// Field 3 is parsed, so a non-numeric value still aborts the load, but the parsed
 				// value is discarded and option is always reset to soNULL.
-				num = Convert.ToInt32(textArray1[3], 10);
+				num = Convert.ToInt32(fields[3], 10);
 				this.option = SelectOption.soNULL;
-				this.x = Convert.ToInt32(textArray1[4], 10);
-				this.y = Convert.ToInt32(textArray1[5], 10);
-				this.fontsize = Convert.ToInt32(textArray1[6], 10);
-				this.type = Convert.ToInt32(textArray1[7], 10);
-				this.property = Convert.ToInt32(textArray1[8], 10);
-				this.fonttype = (FontOption)Convert.ToInt32(textArray1[9], 10);
-				this.horizontalCnt = Convert.ToInt32(textArray1[10], 10);
-				this.verticalCnt = Convert.ToInt32(textArray1[11], 10);
-				this.flag1 = Convert.ToInt32(textArray1[12], 10);
-				this.flag2 = Convert.ToInt32(textArray1[13], 10);
+				this.x = Convert.ToInt32(fields[4], 10);
+				this.y = Convert.ToInt32(fields[5], 10);
+				this.fontsize = Convert.ToInt32(fields[6], 10);
+				this.type = Convert.ToInt32(fields[7], 10);
+				this.property = Convert.ToInt32(fields[8], 10);
+				this.fonttype = (FontOption)Convert.ToInt32(fields[9], 10);
+				this.horizontalCnt = Convert.ToInt32(fields[10], 10);
+				this.verticalCnt = Convert.ToInt32(fields[11], 10);
+				this.flag1 = Convert.ToInt32(fields[12], 10);
+				this.flag2 = Convert.ToInt32(fields[13], 10);
 				// The caption is stored with commas replaced by commaescape, so that it cannot split the
 				// record. Here commaescape is turned back into commas once the record has been split.
-				this.caption = textArray1[14].Replace(commaescape,",");
-				this.width = Convert.ToInt32(textArray1[15], 10);
-				this.height = Convert.ToInt32(textArray1[0x10], 10);
-				this.id = Convert.ToInt32(textArray1[0x11], 10);
+				this.caption = fields[14].Replace(commaescape,",");
+				this.width = Convert.ToInt32(fields[15], 10);
+				this.height = Convert.ToInt32(fields[16], 10);
+				this.id = Convert.ToInt32(fields[17], 10);
 				// InitProperty runs as soon as id is known and before the remaining fields are
 				// read. Anything it sets for later fields is then overwritten by the saved values
 				// that follow.
 				this.InitProperty(this.id);
-				num = Convert.ToInt32(textArray1[0x12], 10);
+				num = Convert.ToInt32(fields[18], 10);
 				this.labeloption = (LabelDataOption)num;
-				num = Convert.ToInt32(textArray1[0x13], 10);
+				num = Convert.ToInt32(fields[19], 10);
 				this.strikeout = num == 1;
-				num = Convert.ToInt32(textArray1[20], 10);
+				num = Convert.ToInt32(fields[20], 10);
 				this.barcodesize = (BarcodeSizeOption)num;
-				num = Convert.ToInt32(textArray1[0x15], 10);
+				num = Convert.ToInt32(fields[21], 10);
 				this.timeformat = (TimeFormatOption)num;
-				num = Convert.ToInt32(textArray1[0x16], 10);
+				num = Convert.ToInt32(fields[22], 10);
 				this.dateformat = (DateFormatOption)num;
-				this.dateformatchar = Convert.ToInt32(textArray1[0x17], 10);
-				num = Convert.ToInt32(textArray1[0x18], 10);
+				this.dateformatchar = Convert.ToInt32(fields[23], 10);
+				num = Convert.ToInt32(fields[24], 10);
 				this.printunit = num == 1;
-				string s = textArray1[0x19];
-				// Outside the isTBS path, and for every item whose id is not 0x1f45, field 25 is
-				// handed to SetImageData under a fresh name. For isTBS, or for id 0x1f45, the
+				string s = fields[25];
+				// Outside the isTBS path, and for every item whose id is not 8005, field 25 is
+				// handed to SetImageData under a fresh name. For isTBS, or for id 8005, the
 				// field is read as a colon-separated reference whose second part names a file
 				// under the Decompress folder.
-				if (!isTBS && this.id != 0x1f45)
+				if (!isTBS && this.id != 8005)
 				{
 					if (s.Trim() != "")
 					{
@@ -85,157 +82,156 @@ namespace LS2.Class
 				}
 				else if (s.Trim() != "")
 				{
-					string[] textArray2 = s.Split(new char[]{':'});
-					if (textArray2.Length > 1)
+					string[] parts = s.Split(new char[]{':'});
+					if (parts.Length > 1)
 					{
 						// Only the second colon-separated part is used; a value without a colon
 						// leaves the image unchanged.
-						string text2 = Application.StartupPath + @"\Decompress\" + textArray2[1];
-						if (File.Exists(text2))
+						string sourcepath = Application.StartupPath + @"\Decompress\" + parts[1];
+						if (File.Exists(sourcepath))
 						{
 							// The source is copied to a uniquely named file under temp, and the
 							// Bitmap is opened on that copy. A new Guid on each load stops two
 							// items that share a source from colliding on the same copy.
-							string text3 = Application.StartupPath + @"\temp\" + Guid.NewGuid().ToString() + ".bmp";
+							string copypath = Application.StartupPath + @"\temp\" + Guid.NewGuid().ToString() + ".bmp";
 							// Forward slashes are turned into backslashes only for the copy
 							// source. The File.Exists check above runs on the unconverted path.
-							File.Copy(text2.Replace("/",@"\"), text3, true);
-							this.imagefile = text3;
+							File.Copy(sourcepath.Replace("/",@"\"), copypath, true);
+							this.imagefile = copypath;
 							this.imagemap = new Bitmap(new MemoryStream(File.ReadAllBytes(this.imagefile)));
 						}
 					}
 				}
-				num = Convert.ToInt32(textArray1[0x1a], 10);
+				num = Convert.ToInt32(fields[26], 10);
 				this.islabelcorneritemuse = num == 1;
-				int style = Convert.ToInt32(textArray1[0x1b], 10);
-				double emSize = Convert.ToDouble(textArray1[0x1c]);
-				string familyName = textArray1[0x1d];
+				int style = Convert.ToInt32(fields[27], 10);
+				double emSize = Convert.ToDouble(fields[28]);
+				string familyName = fields[29];
 				// Field 27 holds the FontStyle bits, field 28 the em size and field 29 the family
 				// name, in that order.
-				Font font = new Font(familyName, (float)emSize, (FontStyle)style);
-				this.font = font;
+				this.font = new Font(familyName, (float)emSize, (FontStyle)style);
 				// Field 30 may hold a Line1, Line2 or Line3 token, which is rewritten to its digit
 				// before parsing. For example, "Line2" becomes "2", giving LineSizeOption value 2.
 				// A plain number is parsed as it stands. The tests run in order, so the first
 				// token found wins.
-				if (textArray1[30].Contains("Line1"))
+				if (fields[30].Contains("Line1"))
 				{
-					num = Convert.ToInt32(textArray1[0x1e].Replace("Line1", "1"), 10);
+					num = Convert.ToInt32(fields[30].Replace("Line1", "1"), 10);
 					linesize = (LineSizeOption)num;
 				}
-				else if (textArray1[30].Contains("Line2"))
+				else if (fields[30].Contains("Line2"))
 				{
-					num = Convert.ToInt32(textArray1[0x1e].Replace("Line2", "2"), 10);
+					num = Convert.ToInt32(fields[30].Replace("Line2", "2"), 10);
 					linesize = (LineSizeOption)num;
 				}
-				else if (textArray1[30].Contains("Line3"))
+				else if (fields[30].Contains("Line3"))
 				{
-					num = Convert.ToInt32(textArray1[0x1e].Replace("Line3", "3"), 10);
+					num = Convert.ToInt32(fields[30].Replace("Line3", "3"), 10);
 					linesize = (LineSizeOption)num;
 				}
 				else
 				{
-					num = Convert.ToInt32(textArray1[0x1e], 10);
+					num = Convert.ToInt32(fields[30], 10);
 					linesize = (LineSizeOption)num;
 				}
-				num = Convert.ToInt32(textArray1[0x1f], 10);
+				num = Convert.ToInt32(fields[31], 10);
 				this.fill = (FillOption)num;
-				num = Convert.ToInt32(textArray1[0x20], 10);
+				num = Convert.ToInt32(fields[32], 10);
 				this.shapeeddy = (LabelEddy)num;
-				num = Convert.ToInt32(textArray1[0x21], 10);
+				num = Convert.ToInt32(fields[33], 10);
 				this.barcodetype = (BarcodeTypeOption)num;
-				num = Convert.ToInt32(textArray1[0x22], 10);
+				num = Convert.ToInt32(fields[34], 10);
 				this.shape = (ShapeOption)num;
-				num = Convert.ToInt32(textArray1[0x23], 10);
+				num = Convert.ToInt32(fields[35], 10);
 				this.eddy = (EddyOption)num;
 				// b_eddy is given the same loaded value as eddy.
 				this.b_eddy = this.eddy;
-				num = Convert.ToInt32(textArray1[0x24], 10);
+				num = Convert.ToInt32(fields[36], 10);
 				this.textsplittype = (TextSplitTypeOption)num;
-				this.textsplitchar = Convert.ToInt32(textArray1[0x25], 10);
-				this.fontpropbold = Convert.ToInt32(textArray1[0x26], 10);
-				this.fontpropreverse = Convert.ToInt32(textArray1[0x27], 10);
-				this.fixheight = Convert.ToInt32(textArray1[40], 10);
-				this.imageno = Convert.ToInt32(textArray1[0x29], 10);
-				if (textArray1.Length > 0x2a)
+				this.textsplitchar = Convert.ToInt32(fields[37], 10);
+				this.fontpropbold = Convert.ToInt32(fields[38], 10);
+				this.fontpropreverse = Convert.ToInt32(fields[39], 10);
+				this.fixheight = Convert.ToInt32(fields[40], 10);
+				this.imageno = Convert.ToInt32(fields[41], 10);
+				if (fields.Length > 42)
 				{
-					this.textNo = Convert.ToInt32(textArray1[0x2a], 10);
+					this.textNo = Convert.ToInt32(fields[42], 10);
 				}
 				
-				if (textArray1.Length > 0x2b)
+				if (fields.Length > 43)
 				{
 					// Field 43 may hold an opSize1 to opSize4 token, handled the same way as the
 					// line tokens. For example, "opSize3" becomes "3".
-					if (textArray1[0x2b].Contains("opSize1"))
+					if (fields[43].Contains("opSize1"))
 					{
-						num = Convert.ToInt32(textArray1[0x2b].Replace("opSize1", "1"), 10);
+						num = Convert.ToInt32(fields[43].Replace("opSize1", "1"), 10);
 						this.twodimensioncode = (TwoDimensionCodeSizeOption)num;
 					}
-					else if (textArray1[0x2b].Contains("opSize2"))
+					else if (fields[43].Contains("opSize2"))
 					{
-						num = Convert.ToInt32(textArray1[0x2b].Replace("opSize2", "2"), 10);
+						num = Convert.ToInt32(fields[43].Replace("opSize2", "2"), 10);
 						this.twodimensioncode = (TwoDimensionCodeSizeOption)num;
 					}
-					else if (textArray1[0x2b].Contains("opSize3"))
+					else if (fields[43].Contains("opSize3"))
 					{
-						num = Convert.ToInt32(textArray1[0x2b].Replace("opSize3", "3"), 10);
+						num = Convert.ToInt32(fields[43].Replace("opSize3", "3"), 10);
 						this.twodimensioncode = (TwoDimensionCodeSizeOption)num;
 					}
-					else if (textArray1[0x2b].Contains("opSize4"))
+					else if (fields[43].Contains("opSize4"))
 					{
-						num = Convert.ToInt32(textArray1[0x2b].Replace("opSize4", "4"), 10);
+						num = Convert.ToInt32(fields[43].Replace("opSize4", "4"), 10);
 						this.twodimensioncode = (TwoDimensionCodeSizeOption)num;
 					}
 					else
 					{
-						num = Convert.ToInt32(textArray1[0x2b], 10);
+						num = Convert.ToInt32(fields[43], 10);
 						this.twodimensioncode = (TwoDimensionCodeSizeOption)num;
 					}
 				}
-				if (textArray1.Length > 0x2c)
+				if (fields.Length > 44)
 				{
-					num = Convert.ToInt32(textArray1[0x2c], 10);
+					num = Convert.ToInt32(fields[44], 10);
 					this.barcodeheight = (BarcodeHeightSize)num;
 				}
-				if (textArray1.Length > 0x2d)
+				if (fields.Length > 45)
 				{
-					this.name = textArray1[0x2d];
+					this.name = fields[45];
 				}
-				if (textArray1.Length > 0x2e)
+				if (fields.Length > 46)
 				{
 					// Only the exact text "1" locks the item; any other value, including " 1",
 					// leaves it unlocked.
-					this.locked = (textArray1[0x2e] == "1" ? ((byte)1) : ((byte)0)) != 0;
+					this.locked = fields[46] == "1";
 				}
-                if (textArray1.Length > 0x2f)
+                if (fields.Length > 47)
                 {
-                    num = Convert.ToInt32(textArray1[0x2f], 10);
+                    num = Convert.ToInt32(fields[47], 10);
                     this.advertnumber = (Advert)num;
                 }
-                if (textArray1.Length > 0x30)
+                if (fields.Length > 48)
                 {
-                    this.autoline = Convert.ToInt32(textArray1[0x30], 10);
+                    this.autoline = Convert.ToInt32(fields[48], 10);
                 }
-                if (textArray1.Length > 0x31)
+                if (fields.Length > 49)
                 {
-                    this.fontthickness = Convert.ToInt32(textArray1[0x31], 10);
+                    this.fontthickness = Convert.ToInt32(fields[49], 10);
                 }
-                if (textArray1.Length > 0x32)
+                if (fields.Length > 50)
                 {
-                    this.olditem = Convert.ToInt32(textArray1[0x32], 10);
+                    this.olditem = Convert.ToInt32(fields[50], 10);
                 }
-                if (textArray1.Length > 0x33)
+                if (fields.Length > 51)
                 {
-                    num = Convert.ToInt32(textArray1[0x33], 10);
+                    num = Convert.ToInt32(fields[51], 10);
                     this.extendnumber = (ExtNum)num;
                 }
-                if (textArray1.Length > 0x34)
+                if (fields.Length > 52)
                 {
-                    this.thousandsplit =Convert.ToInt32(textArray1[0x34],10);
+                    this.thousandsplit =Convert.ToInt32(fields[52],10);
                 }
-				if (textArray1.Length > 0x35)
+				if (fields.Length > 53)
 				{
-					num = Convert.ToInt32(textArray1[0x35], 10);
+					num = Convert.ToInt32(fields[53], 10);
 					// Under label modes 2, 7, 8 and 12 the saved colour code fills background.
 					// Under every other mode it fills epbackground, and the other member keeps its
 					// prior value. The same split is used for the foreground in field 54.
@@ -248,9 +244,9 @@ namespace LS2.Class
                         this.epbackground = (BackgroundColor)num;
                     }
 				}
-				if (textArray1.Length > 0x36)
+				if (fields.Length > 54)
 				{
-					num = Convert.ToInt32(textArray1[0x36], 10);
+					num = Convert.ToInt32(fields[54], 10);
 					if ((((Pub.labelmodeIndex == 2) || (Pub.labelmodeIndex == 7)) || (Pub.labelmodeIndex == 8)) || (Pub.labelmodeIndex == 12))
                     {
                         this.foreground = (ForegroundColor)num;
@@ -260,45 +256,44 @@ namespace LS2.Class
                         this.epforeground = (ForegroundColor)num;
                     }
 				}
-				if (textArray1.Length > 0x37)
+				if (fields.Length > 55)
 				{
-					num = Convert.ToInt32(textArray1[0x37], 10);
+					num = Convert.ToInt32(fields[55], 10);
 					this.pricestyle = (PriceStyleOption)num;
 				}
-				if (textArray1.Length > 0x38)
+				if (fields.Length > 56)
 				{
-					num = Convert.ToInt32(textArray1[0x38], 10);
+					num = Convert.ToInt32(fields[56], 10);
 					this.regions = num;
 				}
-				if (textArray1.Length > 0x39)
+				if (fields.Length > 57)
 				{
-					num = Convert.ToInt32(textArray1[0x39], 10);
+					num = Convert.ToInt32(fields[57], 10);
 					this.textformat = num;
 				}
-				if (textArray1.Length > 0x3a)
+				if (fields.Length > 58)
 				{
-					num = Convert.ToInt32(textArray1[0x3a], 10);
+					num = Convert.ToInt32(fields[58], 10);
 					this.rows = num;
 				}
-				if (textArray1.Length > 0x3b)
+				if (fields.Length > 59)
 				{
-					num = Convert.ToInt32(textArray1[0x3b], 10);
+					num = Convert.ToInt32(fields[59], 10);
 					this.cols = num;
 				}
-				// The guard tests the decimal 60, which is the same value as 0x3c.
-				if (textArray1.Length > 60)
+				if (fields.Length > 60)
 				{
-					num = Convert.ToInt32(textArray1[0x3c], 10);
+					num = Convert.ToInt32(fields[60], 10);
 					this.prefixionzero = (PrefixionZeroOption)num;
 				}
-				if (textArray1.Length > 0x3d)
+				if (fields.Length > 61)
 				{
-					num = Convert.ToInt32(textArray1[0x3d], 10);
+					num = Convert.ToInt32(fields[61], 10);
 					this.isbold = num == 1;
 				}
-				if (textArray1.Length > 0x3e)
+				if (fields.Length > 62)
 				{
-					num = Convert.ToInt32(textArray1[0x3e], 10);
+					num = Convert.ToInt32(fields[62], 10);
 					this.monthformat = (MonthFormatOption)num;
 				}
 			}
@@ -564,28 +559,28 @@ namespace LS2.Class
 			{
 				PropertyDescriptorCollection properties = TypeDescriptor.GetProperties(value, true);
 				List<PropertyDescriptor> list = new List<PropertyDescriptor>();
-                // The value is assumed to be an EditorItem; any other object makes editeritem
+                // The value is assumed to be an EditorItem; any other object makes editorItem
                 // null, and the next line then throws.
-                EditorItem editeritem = value as EditorItem;
-                // AdvertNumber is offered only for ids 7032 and 0x3f9, and ExtendNumber only for
+                EditorItem editorItem = value as EditorItem;
+                // AdvertNumber is offered only for ids 7032 and 1017, and ExtendNumber only for
                 // id 7043.
-                if ((editeritem.id == 7032) || (editeritem.id == 0x3f9))
+                if ((editorItem.id == 7032) || (editorItem.id == 1017))
                 {
-                    if (editeritem.Visibles.IndexOf("AdvertNumber"))
+                    if (editorItem.Visibles.IndexOf("AdvertNumber"))
                     {
                         list.Add(properties["AdvertNumber"]);
                     }
                 }
 
-                if (editeritem.id == 7043)
+                if (editorItem.id == 7043)
                 {
-                    if (editeritem.Visibles.IndexOf("ExtendNumber"))
+                    if (editorItem.Visibles.IndexOf("ExtendNumber"))
                     {
                         list.Add(properties["ExtendNumber"]);
                     }
                 }
 
-                if (editeritem.Visibles.IndexOf("TextNo"))
+                if (editorItem.Visibles.IndexOf("TextNo"))
                 {
                     list.Add(properties["TextNo"]);
                 }
@@ -593,14 +588,14 @@ namespace LS2.Class
 				// a full Font, and every other id offers only Fonttype.
 				if (((Pub.labelmodeIndex == 0) || (Pub.labelmodeIndex == 1)) || ((((Pub.labelmodeIndex == 2) || (Pub.labelmodeIndex == 9)) || (Pub.labelmodeIndex == 10)) || (Pub.labelmodeIndex == 11)))
 				{
-					if (((editeritem.id == 7031) || (editeritem.id == 7050)) || (((editeritem.id == 7047) || (editeritem.id == 7048)) || (editeritem.id == 7049)))
+					if (((editorItem.id == 7031) || (editorItem.id == 7050)) || (((editorItem.id == 7047) || (editorItem.id == 7048)) || (editorItem.id == 7049)))
 					{
-						if (editeritem.Visibles.IndexOf("Font"))
+						if (editorItem.Visibles.IndexOf("Font"))
 						{
 							list.Add(properties["Font"]);
 						}
 					}
-					else if (editeritem.Visibles.IndexOf("Fonttype"))
+					else if (editorItem.Visibles.IndexOf("Fonttype"))
 					{
 						list.Add(properties["Fonttype"]);
 					}
@@ -608,58 +603,58 @@ namespace LS2.Class
 					// other modes in this group show no colour choice.
 					if (Pub.labelmodeIndex == 2)
 					{
-						if (editeritem.Visibles.IndexOf("Background"))
+						if (editorItem.Visibles.IndexOf("Background"))
 						{
 							list.Add(properties["Background"]);
 						}
-						if (editeritem.Visibles.IndexOf("Foreground"))
+						if (editorItem.Visibles.IndexOf("Foreground"))
 						{
 							list.Add(properties["Foreground"]);
 						}
-						if (editeritem.Visibles.IndexOf("Regions"))
+						if (editorItem.Visibles.IndexOf("Regions"))
 						{
 							list.Add(properties["Regions"]);
 						}
 					}
-					if (editeritem.Visibles.IndexOf("Fontthickness"))
+					if (editorItem.Visibles.IndexOf("Fontthickness"))
 					{
 						list.Add(properties["Fontthickness"]);
 					}
 				}
 				else if (((Pub.labelmodeIndex == 7) || (Pub.labelmodeIndex == 8)) || (Pub.labelmodeIndex == 12))
 				{
-					if (editeritem.Visibles.IndexOf("FontSize"))
+					if (editorItem.Visibles.IndexOf("FontSize"))
 					{
 						list.Add(properties["FontSize"]);
 					}
-					if (editeritem.Visibles.IndexOf("Bold"))
+					if (editorItem.Visibles.IndexOf("Bold"))
 					{
 						list.Add(properties["Bold"]);
 					}
-					if (editeritem.Visibles.IndexOf("Background"))
+					if (editorItem.Visibles.IndexOf("Background"))
 					{
 						list.Add(properties["Background"]);
 					}
-					if (editeritem.Visibles.IndexOf("Foreground"))
+					if (editorItem.Visibles.IndexOf("Foreground"))
 					{
 						list.Add(properties["Foreground"]);
 					}
-					if (editeritem.Visibles.IndexOf("PriceStyle"))
+					if (editorItem.Visibles.IndexOf("PriceStyle"))
 					{
 						list.Add(properties["PriceStyle"]);
 					}
-					if (editeritem.Visibles.IndexOf("Regions"))
+					if (editorItem.Visibles.IndexOf("Regions"))
 					{
 						list.Add(properties["Regions"]);
 					}
 				}
 				else
 				{
-					if (editeritem.Visibles.IndexOf("FontSize"))
+					if (editorItem.Visibles.IndexOf("FontSize"))
 					{
 						list.Add(properties["FontSize"]);
 					}
-					if (editeritem.Visibles.IndexOf("Bold"))
+					if (editorItem.Visibles.IndexOf("Bold"))
 					{
 						list.Add(properties["Bold"]);
 					}
@@ -667,221 +662,221 @@ namespace LS2.Class
 					// them further to the SL3 lists.
 					if (Pub.labelmodeIndex == 3)
 					{
-						if (editeritem.Visibles.IndexOf("SL3Epbackground"))
+						if (editorItem.Visibles.IndexOf("SL3Epbackground"))
 						{
 							list.Add(properties["SL3Epbackground"]);
 						}
-						if (editeritem.Visibles.IndexOf("SL3Epforeground"))
+						if (editorItem.Visibles.IndexOf("SL3Epforeground"))
 						{
 							list.Add(properties["SL3Epforeground"]);
 						}
 					}
 					else
 					{
-						if (editeritem.Visibles.IndexOf("Epbackground"))
+						if (editorItem.Visibles.IndexOf("Epbackground"))
 						{
 							list.Add(properties["Epbackground"]);
 						}
-						if (editeritem.Visibles.IndexOf("Epforeground"))
+						if (editorItem.Visibles.IndexOf("Epforeground"))
 						{
 							list.Add(properties["Epforeground"]);
 						}
 					}
-					if (editeritem.Visibles.IndexOf("PriceStyle"))
+					if (editorItem.Visibles.IndexOf("PriceStyle"))
 					{
 						list.Add(properties["PriceStyle"]);
 					}
-					if (editeritem.Visibles.IndexOf("Regions"))
+					if (editorItem.Visibles.IndexOf("Regions"))
 					{
 						list.Add(properties["Regions"]);
 					}
 				}
-				if (editeritem.Visibles.IndexOf("HorizontalAlign"))
+				if (editorItem.Visibles.IndexOf("HorizontalAlign"))
 				{
 					list.Add(properties["HorizontalAlign"]);
 				}
-				if (editeritem.Visibles.IndexOf("VerticalAlign"))
+				if (editorItem.Visibles.IndexOf("VerticalAlign"))
 				{
 					list.Add(properties["VerticalAlign"]);
 				}
-				if (editeritem.Visibles.IndexOf("ImageNo"))
+				if (editorItem.Visibles.IndexOf("ImageNo"))
 				{
 					list.Add(properties["ImageNo"]);
 				}
-				if (editeritem.Visibles.IndexOf("PrintUnit"))
+				if (editorItem.Visibles.IndexOf("PrintUnit"))
 				{
 					list.Add(properties["PrintUnit"]);
 				}
-				if (editeritem.Visibles.IndexOf("DateFormatChar"))
+				if (editorItem.Visibles.IndexOf("DateFormatChar"))
 				{
 					list.Add(properties["DateFormatChar"]);
 				}
-				if (editeritem.Visibles.IndexOf("DateFormat"))
+				if (editorItem.Visibles.IndexOf("DateFormat"))
 				{
 					list.Add(properties["DateFormat"]);
 				}
-				if (editeritem.Visibles.IndexOf("TimeFormat"))
+				if (editorItem.Visibles.IndexOf("TimeFormat"))
 				{
 					list.Add(properties["TimeFormat"]);
 				}
-				if (editeritem.Visibles.IndexOf("HoursClock"))
+				if (editorItem.Visibles.IndexOf("HoursClock"))
 				{
 					list.Add(properties["HoursClock"]);
 				}
-				if (editeritem.Visibles.IndexOf("StrikeOut"))
+				if (editorItem.Visibles.IndexOf("StrikeOut"))
 				{
 					list.Add(properties["StrikeOut"]);
 				}
-				if (editeritem.id == 9313)
+				if (editorItem.id == 9313)
 				{
-					if (editeritem.Visibles.IndexOf("TextFormat"))
+					if (editorItem.Visibles.IndexOf("TextFormat"))
 					{
 						list.Add(properties["TextFormat"]);
 					}
 				}
 				// Eddy and BarcodeSize are hidden for QRCode only. GS1QR and GS1MATRIX still show
 				// them.
-				if (!(editeritem.barcodetype == BarcodeTypeOption.QRCode))
+				if (editorItem.barcodetype != BarcodeTypeOption.QRCode)
 				{
-					if (editeritem.Visibles.IndexOf("Eddy"))
+					if (editorItem.Visibles.IndexOf("Eddy"))
 					{
 						list.Add(properties["Eddy"]);
 					}
 				}
-				if (editeritem.Visibles.IndexOf("Height"))
+				if (editorItem.Visibles.IndexOf("Height"))
 				{
 					list.Add(properties["Height"]);
 				}
-				if (editeritem.Visibles.IndexOf("Width"))
+				if (editorItem.Visibles.IndexOf("Width"))
 				{
 					list.Add(properties["Width"]);
 				}
-				if (editeritem.Visibles.IndexOf("LHeight"))
+				if (editorItem.Visibles.IndexOf("LHeight"))
 				{
 					list.Add(properties["LHeight"]);
 				}
-				if (editeritem.Visibles.IndexOf("LWidth"))
+				if (editorItem.Visibles.IndexOf("LWidth"))
 				{
 					list.Add(properties["LWidth"]);
 				}
-				if (editeritem.id == 7045)
+				if (editorItem.id == 7045)
 				{
-					if (editeritem.Visibles.IndexOf("Rows"))
+					if (editorItem.Visibles.IndexOf("Rows"))
 					{
 						list.Add(properties["Rows"]);
 					}
-					if (editeritem.Visibles.IndexOf("Cols"))
+					if (editorItem.Visibles.IndexOf("Cols"))
 					{
 						list.Add(properties["Cols"]);
 					}
 				}
-				if (editeritem.Visibles.IndexOf("X"))
+				if (editorItem.Visibles.IndexOf("X"))
 				{
 					list.Add(properties["X"]);
 				}
-				if (editeritem.Visibles.IndexOf("Y"))
+				if (editorItem.Visibles.IndexOf("Y"))
 				{
 					list.Add(properties["Y"]);
 				}
-				if (editeritem.Visibles.IndexOf("Labelx"))
+				if (editorItem.Visibles.IndexOf("Labelx"))
 				{
 					list.Add(properties["Labelx"]);
 				}
-				if (editeritem.Visibles.IndexOf("Labely"))
+				if (editorItem.Visibles.IndexOf("Labely"))
 				{
 					list.Add(properties["Labely"]);
 				}
-				if (editeritem.Visibles.IndexOf("Caption"))
+				if (editorItem.Visibles.IndexOf("Caption"))
 				{
 					list.Add(properties["Caption"]);
 				}
-				if (editeritem.Visibles.IndexOf("ShapeEddy"))
+				if (editorItem.Visibles.IndexOf("ShapeEddy"))
 				{
 					list.Add(properties["ShapeEddy"]);
 				}
-				if (editeritem.Visibles.IndexOf("Frame"))
+				if (editorItem.Visibles.IndexOf("Frame"))
 				{
 					list.Add(properties["Frame"]);
 				}
-				if (editeritem.Visibles.IndexOf("LineSize"))
+				if (editorItem.Visibles.IndexOf("LineSize"))
 				{
 					list.Add(properties["LineSize"]);
 				}
-				if (editeritem.Visibles.IndexOf("BarcodeType"))
+				if (editorItem.Visibles.IndexOf("BarcodeType"))
 				{
 					list.Add(properties["BarcodeType"]);
 				}
-				if (editeritem.Visibles.IndexOf("Shape"))
+				if (editorItem.Visibles.IndexOf("Shape"))
 				{
 					list.Add(properties["Shape"]);
 				}
-				if (editeritem.Visibles.IndexOf("LabelName"))
+				if (editorItem.Visibles.IndexOf("LabelName"))
 				{
 					list.Add(properties["LabelName"]);
 				}
-				if (editeritem.Visibles.IndexOf("Fill"))
+				if (editorItem.Visibles.IndexOf("Fill"))
 				{
 					list.Add(properties["Fill"]);
 				}
-                // Autoline is offered only for ids 0x1b5c, 0x1b5d, 7039 and 7043.
-                if (((editeritem.id == 0x1b5c) || (editeritem.id == 0x1b5d)) || ((editeritem.id == 7039) || (editeritem.id == 7043)))
+                // Autoline is offered only for ids 7004, 7005, 7039 and 7043.
+                if (((editorItem.id == 7004) || (editorItem.id == 7005)) || ((editorItem.id == 7039) || (editorItem.id == 7043)))
                 {
-                    if (editeritem.Visibles.IndexOf("Autoline"))
+                    if (editorItem.Visibles.IndexOf("Autoline"))
 					{
 						list.Add(properties["Autoline"]);
 					}
 				}
 				// The two-dimensional code size is offered only for QRCode, GS1QR and GS1MATRIX.
-				if ((editeritem.barcodetype == BarcodeTypeOption.QRCode) || (editeritem.barcodetype == BarcodeTypeOption.GS1QR) || (editeritem.barcodetype == BarcodeTypeOption.GS1MATRIX))
+				if ((editorItem.barcodetype == BarcodeTypeOption.QRCode) || (editorItem.barcodetype == BarcodeTypeOption.GS1QR) || (editorItem.barcodetype == BarcodeTypeOption.GS1MATRIX))
 				{
-					if (editeritem.Visibles.IndexOf("Twodimensioncode"))
+					if (editorItem.Visibles.IndexOf("Twodimensioncode"))
 					{
 						list.Add(properties["Twodimensioncode"]);
 					}
 				}
-				if (editeritem.Visibles.IndexOf("Xgtwodimensioncodever"))
+				if (editorItem.Visibles.IndexOf("Xgtwodimensioncodever"))
 				{
 					list.Add(properties["Xgtwodimensioncodever"]);
 				}
-				if (editeritem.Visibles.IndexOf("Xgtwodimensioncodesize"))
+				if (editorItem.Visibles.IndexOf("Xgtwodimensioncodesize"))
 				{
 					list.Add(properties["Xgtwodimensioncodesize"]);
 				}
-				if (editeritem.Visibles.IndexOf("Monthformat"))
+				if (editorItem.Visibles.IndexOf("Monthformat"))
 				{
 					list.Add(properties["Monthformat"]);
 				}
-				if (editeritem.Visibles.IndexOf("ThousandSplit"))
+				if (editorItem.Visibles.IndexOf("ThousandSplit"))
 				{
 					list.Add(properties["ThousandSplit"]);
 				}
-				if (editeritem.Visibles.IndexOf("TextSplitType"))
+				if (editorItem.Visibles.IndexOf("TextSplitType"))
 				{
 					list.Add(properties["TextSplitType"]);
 				}
-				if (editeritem.Visibles.IndexOf("TextSplitChar"))
+				if (editorItem.Visibles.IndexOf("TextSplitChar"))
 				{
 					list.Add(properties["TextSplitChar"]);
 				}
-                if (editeritem.id == 9101)
+                if (editorItem.id == 9101)
                 {
-                    if (editeritem.Visibles.IndexOf("PrefixionZero"))
+                    if (editorItem.Visibles.IndexOf("PrefixionZero"))
                     {
                         list.Add(properties["PrefixionZero"]);
                     }
                 }
-                if (!(editeritem.barcodetype == BarcodeTypeOption.QRCode))
+                if (editorItem.barcodetype != BarcodeTypeOption.QRCode)
                 {
-                    if (editeritem.Visibles.IndexOf("BarcodeSize"))
+                    if (editorItem.Visibles.IndexOf("BarcodeSize"))
                     {
 						list.Add(properties["BarcodeSize"]);
 					}
 				}
-				if (editeritem.Visibles.IndexOf("Locked"))
+				if (editorItem.Visibles.IndexOf("Locked"))
 				{
 					list.Add(properties["Locked"]);
 				}
-                if (editeritem.Visibles.IndexOf("Stretch"))
+                if (editorItem.Visibles.IndexOf("Stretch"))
                 {
                     list.Add(properties["Stretch"]);
                 }

@@ -230,7 +230,7 @@ namespace LS2.Class
             // bits carry over from earlier calls.
             switch (horizontalAlign)
             {
-                case HorizontalOption.hoLeft: flag1 &= (0xFC); flag1 = flag1; break;
+                case HorizontalOption.hoLeft: flag1 &= (0xFC); break;
                 case HorizontalOption.hoCenter: flag1 &= (0xFC); flag1 |= 1; break;
                 case HorizontalOption.hoRight: flag1 &= (0xFC); flag1 |= 2; break;
                 case HorizontalOption.hoCoordinate: flag1 &= (0xFC); flag1 |= 3; break;
@@ -252,7 +252,7 @@ namespace LS2.Class
             }
             switch (eddy)
             {
-                case EddyOption.eo0: flag2 = flag2; break;
+                case EddyOption.eo0: break;
                 case EddyOption.eo90: flag2 |= 1; break;
                 case EddyOption.eo270: flag2 |= 3; break;
             }
@@ -308,7 +308,7 @@ namespace LS2.Class
                     buf[a] = (byte)twodimensioncode;
                     break;
                 default:
-                    buf[a] = (byte)(0);
+                    buf[a] = 0;
                     break;
             }
             a++;//19
@@ -431,7 +431,7 @@ namespace LS2.Class
             a++;
             switch (horizontalAlign)
             {
-                case HorizontalOption.hoLeft: flag1 &= (0xFC); flag1 = flag1; break;
+                case HorizontalOption.hoLeft: flag1 &= (0xFC); break;
                 case HorizontalOption.hoCenter: flag1 &= (0xFC); flag1 |= 1; break;
                 case HorizontalOption.hoRight: flag1 &= (0xFC); flag1 |= 2; break;
                 case HorizontalOption.hoCoordinate: flag1 &= (0xFC); flag1 |= 3; break;
@@ -451,7 +451,7 @@ namespace LS2.Class
             }
             switch (eddy)
             {
-                case EddyOption.eo0: flag2 = flag2; break;
+                case EddyOption.eo0: break;
                 case EddyOption.eo90: flag2 |= 1; break;
                 case EddyOption.eo270: flag2 |= 3; break;
             }
@@ -512,7 +512,7 @@ namespace LS2.Class
                     buf[a] = (byte)twodimensioncode;
                     break;
                 default:
-                    buf[a] = (byte)(0);
+                    buf[a] = 0;
                     break;
             }
             a++;//19
@@ -538,13 +538,12 @@ namespace LS2.Class
                 using (FileStream fs = new FileStream(imgfilename, FileMode.Open, FileAccess.Read))
                 {
                     int filelength = (int)fs.Length;
-                    int result = filelength / 16;
                     byte[] b_fout = new byte[filelength];
                     fs.Read(b_fout, 0, filelength);
                     est = System.Convert.ToBase64String(b_fout, 0, filelength);
                 }
             }
-            return est.ToString().Trim();
+            return est.Trim();
         }
 
         /// <summary>
@@ -576,8 +575,7 @@ namespace LS2.Class
         {
             using (FileStream fs = File.OpenRead(filePath))
             {
-                string result = BitConverter.ToString(MD5.Create().ComputeHash(fs)).Replace("-", "").ToLower();
-                return result;
+                return BitConverter.ToString(MD5.Create().ComputeHash(fs)).Replace("-", "").ToLower();
             }
         }
 
@@ -657,7 +655,7 @@ namespace LS2.Class
             int size = (int)font.Style;
             // The font size is divided by the coefficient without rounding, unlike position and
             // size.
-            est += size.ToString() + "," + (font.Size / coefficient).ToString() + "," + font.Name.ToString() + ",";
+            est += size.ToString() + "," + (font.Size / coefficient).ToString() + "," + font.Name + ",";
 
             a = (int)linesize;
             est += a.ToString() + ",";
@@ -683,7 +681,7 @@ namespace LS2.Class
             est += a.ToString() + ",";
             a = (int)barcodeheight;
             est += a.ToString() + ",";
-            est += name.ToString() + ",";
+            est += name + ",";
 
             if (locked) est += "1,";
             else est += "0,";
@@ -819,7 +817,7 @@ namespace LS2.Class
             else est += "0,";
 
             int size = (int)font.Style;
-            est += size.ToString() + "," + font.Size.ToString() + "," + font.Name.ToString() + ",";
+            est += size.ToString() + "," + font.Size.ToString() + "," + font.Name + ",";
 
             a = (int)linesize;
             est += a.ToString() + ",";
@@ -845,7 +843,7 @@ namespace LS2.Class
             est += a.ToString() + ",";
             a = (int)barcodeheight;
             est += a.ToString() + ",";
-            est += name.ToString() + ",";
+            est += name + ",";
 
             if (locked) est += "1,";
             else est += "0,";
@@ -921,14 +919,12 @@ namespace LS2.Class
         public string executepic()
         {
             string est = "";
-            string path = imagefile.ToString();
+            string path = imagefile;
             string[] pathstr;
             // Only the part after the last backslash is kept, so the directory is dropped.
             pathstr = path.Split('\\');
             string fn = pathstr[pathstr.Length - 1];
-            string fnstr = fn.ToString();
-            string[] fnstrs;
-            fnstrs = fnstr.Split('.');
+            string[] fnstrs = fn.Split('.');
 
             string head = fnstrs[0];
             string page = "00000000";
