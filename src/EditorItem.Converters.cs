@@ -330,12 +330,10 @@ namespace LS2.Class
             public override void GetConvertHash()
             {
                 // 避免带样式的字符串  从其他位置强制取得数字索引
-                EditorItem tempeItem = new EditorItem();
 
                 // A different language file can list different idents or put them in a different
                 // order. That changes which list position a stored font number falls on.
-                string path = Pub.CurrentlyLanguage;
-                inifiles mProfiles = new inifiles(path);
+                inifiles mProfiles = new inifiles(Pub.CurrentlyLanguage);
                 string[] keys = mProfiles.GetIdents("FontType");
 
 
@@ -354,7 +352,7 @@ namespace LS2.Class
                 for (int i = 0; i < count; i++)
                 {
                     //将标准录入索引  转为列表中可见文本
-                    _hash.Add(i, mProfiles.IniReadValue("FontType", keys[i].ToString(), ""));
+                    _hash.Add(i, mProfiles.IniReadValue("FontType", keys[i], ""));
                 }
             }
 
@@ -392,16 +390,16 @@ namespace LS2.Class
             /// <summary>
             /// 字体转索引
             /// </summary>
-            /// <param name="FontSize"></param>
+            /// <param name="fontnumber"></param>
             /// <returns></returns>
-            public int GetFontIndex(int FontSize)
+            public int GetFontIndex(int fontnumber)
             {
                 // An unknown number falls back to position 0 and is shown as the first font. With
                 // fontDct {0:3, 1:5, 2:8}, asking for 5 gives 1, and asking for 22 gives 0.
                 int index = 0;
                 foreach (KeyValuePair<int, int> item in fontDct)
                 {
-                    if (item.Value == FontSize)
+                    if (item.Value == fontnumber)
                     {
                         index = item.Key;
                         break;

@@ -25,7 +25,6 @@ namespace LS2.Class
             {
                 PropertyDescriptorCollection pdc = TypeDescriptor.GetProperties(value, true);
                 List<PropertyDescriptor> listPd = new List<PropertyDescriptor>();
-                EditorItems ei = value as EditorItems;
                 // Label type 0 shows only version, orientation and rotation. Every other type
                 // shows regions, font, alignment and size instead.
                 if (Pub.labelType == 0)
@@ -289,7 +288,7 @@ namespace LS2.Class
         public int Suit
         {
             get { return suit ? 1 : 0; }
-            set { suit = value == 1 ? true : false; }
+            set { suit = value == 1; }
         }
         [RefreshProperties(RefreshProperties.All)]
         private int labelindex = 0;
@@ -361,7 +360,7 @@ namespace LS2.Class
             get { return isbold ? 1 : 0; }
             set
             {
-                isbold = value == 1 ? true : false;
+                isbold = value == 1;
                 for (int i = 0; i < Count; i++)
                 {
                     this[i].Bold = value;
@@ -633,7 +632,7 @@ namespace LS2.Class
             get { return isgridline ? 1 : 0; }
             set
             {
-                isgridline = value == 1 ? true : false;
+                isgridline = value == 1;
                 PrintRefresh();
             }
         }
@@ -649,7 +648,7 @@ namespace LS2.Class
             get { return isshowline ? 1 : 0; }
             set
             {
-                isshowline = value == 1 ? true : false;
+                isshowline = value == 1;
                 PrintRefresh();
             }
         }
@@ -698,8 +697,7 @@ namespace LS2.Class
         /// </summary>
         public void Additem(EditorItem item)
         {
-            int index = IndexOf(item);
-            if (index == -1)
+            if (IndexOf(item) == -1)
                 Add(item);
         }
         /// <summary>
@@ -779,7 +777,7 @@ namespace LS2.Class
 
             if (id == 1001 || id == 1002 || id == 1004 || id == 1005)
             {
-                item.B_Eddy = 1;
+                item.B_Eddy = (int)EddyOption.eo90;
             }
 
             // 1003 and 9315 also receive font defaults above, so they end up with both those

@@ -116,12 +116,12 @@ namespace LS2.Class
         /// <summary>
         /// 添加TabPage选项卡
         /// </summary>
-        public MyTabPage(LabelVersion ver, int labelindex, string caption, int Labelmode)
+        public MyTabPage(LabelVersion ver, int labelindex, string caption, int labelmode)
         {
             label = new labeleditor();
             label.LabelItems.LabelIndex = labelindex;
             label.LabelItems.LVersion = (int)ver;
-            label.LabelItems.LabelmodeIndex = Labelmode;
+            label.LabelItems.LabelmodeIndex = labelmode;
             label.LabelNo = DateTime.Now.ToString("yyyyMMddHHmmssfff");
 
             // The background bitmap path is derived from the label number, e.g. label number
@@ -232,7 +232,7 @@ namespace LS2.Class
         {
             if (coefficient < 2)
             {
-                if (!(label == null) & !(hRule == null) & !(vRule == null))
+                if (label != null && hRule != null && vRule != null)
                 {
                     label.Width = label.Width * 2;
                     label.Height = label.Height * 2;
@@ -252,7 +252,7 @@ namespace LS2.Class
         {
             if (coefficient >= 1)
             {
-                if (!(label == null) & !(hRule == null) & !(vRule == null))
+                if (label != null && hRule != null && vRule != null)
                 {
                     // Truncating to int loses a pixel on odd sizes, e.g. 301 becomes 150 and
                     // zooming back gives 300.
@@ -274,7 +274,7 @@ namespace LS2.Class
         {
             if (coefficient != 1)
             {
-                if (!(label == null) & !(hRule == null) & !(vRule == null))
+                if (label != null && hRule != null && vRule != null)
                 {
                     // Dividing by the current coefficient undoes all zoom steps at once, e.g.
                     // width 1200 at coefficient 4 becomes 300.
@@ -312,7 +312,7 @@ namespace LS2.Class
 
         #region 变量
         private List<MyTabPage> pages=new List<MyTabPage>();
-        private FileZip zip1=new FileZip();
+        private FileZip filezip=new FileZip();
         private EditorItem item = new EditorItem();
 
         /// <summary>
@@ -420,8 +420,7 @@ namespace LS2.Class
                 CurPoint.Y = e.Y;
                 // The close box of the tab under the mouse, where OnDrawItem draws it.
                 getselectpage(x, y);
-                bool bfind = incloseimage(x, y);//当点击x时 bfind = true
-                if (bfind)
+                if (incloseimage(x, y))//当点击x时
                 {
                     MyTabPage page = Pages[selectpage];
                     // These template types are removed one tab at a time; any other type removes
@@ -438,12 +437,12 @@ namespace LS2.Class
                     {
                         for (int i = Pages.Count - 1; i >= 0; i--)
                         {
-                            MyTabPage page2 = Pages[i];
-                            if (page2.Label.LabelGUID == page.Label.LabelGUID)
+                            MyTabPage linkedpage = Pages[i];
+                            if (linkedpage.Label.LabelGUID == page.Label.LabelGUID)
                             {
-                                Pages.Remove(page2);
-                                page2.Pagetab.Controls.Clear();
-                                this.TabPages.Remove(page2.Pagetab);
+                                Pages.Remove(linkedpage);
+                                linkedpage.Pagetab.Controls.Clear();
+                                this.TabPages.Remove(linkedpage.Pagetab);
                             }
                         }
                     }
@@ -468,12 +467,10 @@ namespace LS2.Class
         }
         protected override void OnKeyUp(KeyEventArgs e)
         {
-            ;
         }
         protected override void OnDoubleClick(EventArgs e)
         {
             base.OnDoubleClick(e);
-            ;
         }
 
         protected override void OnSelecting(TabControlCancelEventArgs e)
@@ -525,10 +522,8 @@ namespace LS2.Class
                 }
 
                 e.Graphics.DrawString(TabPages[e.Index].Text, this.Font, SystemBrushes.ControlText, myTabRect.X + 2, myTabRect.Y + 2);
-               // CLOSE_SIZE is reused here as the alpha value, giving a nearly transparent gray
-               // outline.
-               Color LEDcolor= Color.FromArgb(CLOSE_SIZE, Color.Gray);
-                Pen p = new Pen(LEDcolor);
+               // A nearly transparent gray outline.
+                Pen p = new Pen(Color.FromArgb(15, Color.Gray));
                 // Moves the rectangle to the close box spot 18 pixels in from the tab's right edge
                 // and 2 pixels down.
                 myTabRect.Offset(myTabRect.Width - 18, 2);
@@ -537,21 +532,19 @@ namespace LS2.Class
                 e.Graphics.DrawRectangle(p, myTabRect);
                 p.Dispose();
                 //填充关闭那个矩形
-                Color reccolor = e.State == DrawItemState.Selected ? Color.White : Color.White;
-                using (Brush br = new SolidBrush(reccolor))
+                using (Brush br = new SolidBrush(Color.White))
                 {
                     e.Graphics.FillRectangle(br, myTabRect);
                 }
                 using (Pen p2 = new Pen(Color.Black, 1.0f))
                 {   //关闭标签图标绘制                 
-                    Bitmap Image2 = new Bitmap(image);
+                    Bitmap closeicon = new Bitmap(image);
                     // The close box top is fixed at 3 pixels, which matches the hover test in
                     // incloseimage.
                     imagerect = new Rectangle(myTabRect.X, 3, CLOSE_SIZE, CLOSE_SIZE);
-                    e.Graphics.DrawImage(Image2, imagerect);                   
-                    Image2.Dispose();
-                    p = null;
-                    p = new Pen(Color.FromName("Gray"), 1.0f);
+                    e.Graphics.DrawImage(closeicon, imagerect);                   
+                    closeicon.Dispose();
+                    p = new Pen(Color.Gray, 1.0f);
                     if (isCheckCloseImage && selectpage == e.Index)
                     {
                        p.Dispose();
@@ -574,9 +567,7 @@ namespace LS2.Class
          /// </summary>
          public MyTabPage Add(LabelVersion ver, int labelindex, int width, int height,int index,int labelmode=0,string caption="")
         {
-            MyTabPage page;
-            int num = TabPages.Count + 1;
-            page = new MyTabPage(ver,labelindex, caption,labelmode);
+            MyTabPage page = new MyTabPage(ver,labelindex, caption,labelmode);
             page.Width = width;
             page.Height = height;
             pages.Insert(index + 1, page);
@@ -592,9 +583,7 @@ namespace LS2.Class
         /// <returns>返回新添加的标签页</returns>
         public MyTabPage Add(LabelVersion ver, int labelindex, int width, int height, int labelmode=0,string caption="")
         {
-            MyTabPage page;
-            int num = TabPages.Count+1;
-            page = new MyTabPage(ver, labelindex, caption,labelmode);
+            MyTabPage page = new MyTabPage(ver, labelindex, caption,labelmode);
             page.Width = width;
             page.Height = height;
             pages.Add(page);
@@ -660,10 +649,10 @@ namespace LS2.Class
         /// <returns></returns>
         public MyTabPage LoadToFileGz(string filename)
         {
-            //通过zip1 解压文件名到filename3文件中 并加载到页面中
-            if (zip1.UnZip(filename))
+            //通过filezip 解压文件并加载到页面中
+            if (filezip.UnZip(filename))
             {                
-                return LoadToFileTxt(zip1.FileName);
+                return LoadToFileTxt(filezip.FileName);
             }    
             return null;
         }
@@ -706,14 +695,13 @@ namespace LS2.Class
                     page.Label.AddScr((i + 1), LabelFormatConvert.LabelX(), LabelFormatConvert.LabelY(), LabelFormatConvert.LabelW(), LabelFormatConvert.LabelH(), LabelFormatConvert.LabelKind(), LabelFormatConvert.LabelMask(), LabelFormatConvert.LabelBlack_Print());
                 }
             }
-            int i1 = LabelFormatConvert.KindOfLabel();
             // The converter's label kind is offset by 6 to map onto this program's label size
             // index.
-            page.Label.LabelItems.LabelIndex = (i1 - 6);
+            page.Label.LabelItems.LabelIndex = LabelFormatConvert.KindOfLabel() - 6;
             page.Label.InitLabel();
 
             //设置页名称
-            if (page.Label.LabelItems.LabelIndex < ( 8))
+            if (page.Label.LabelItems.LabelIndex < 8)
             {
                 page.Pagetab.Text = (page.Label.LabelItems.LabelIndex+1).ToString() + Pub.arrCap[page.Label.LabelItems.LabelIndex] + "   ";
             }
@@ -727,19 +715,19 @@ namespace LS2.Class
         /// <summary>
         /// 将缓冲区中的数据保存到标签文件（不带打印字体）
         /// </summary>
-        /// <param name="e"></param>
+        /// <param name="tabpage"></param>
         /// <param name="filename"></param>
-        public void SaveToFileTxt(MyTabPage e, string filename)
+        public void SaveToFileTxt(MyTabPage tabpage, string filename)
         {
-            e.Label.SaveToFile(filename);
+            tabpage.Label.SaveToFile(filename);
         }
 
         /// <summary>
         /// 保存成bmp格式用于打印预览图片的生成
         /// </summary>
-        /// <param name="e"></param>
+        /// <param name="tabpage"></param>
         /// <param name="filename"></param>
-        public void SaveLabelPreview(MyTabPage e, string filename)
+        public void SaveLabelPreview(MyTabPage tabpage, string filename)
         { 
 
 
@@ -748,44 +736,44 @@ namespace LS2.Class
         /// <summary>
         /// 将缓冲区中的数据保存到标签文件（带打印字体）
         /// </summary>
-        /// <param name="e"></param>
+        /// <param name="tabpage"></param>
         /// <param name="filename"></param>
         /// <param name="text"></param>
-        public void SaveToFileTbz(MyTabPage e, string filename, string text)
+        public void SaveToFileTbz(MyTabPage tabpage, string filename, string text)
         {
             // Modes 0, 1, 2, 9 and 11 get the full package set plus preview copies; mode 2 also
             // gets the 320 by 240 colour data.
-            if ((e.labelmodeIndex == 0) || (e.labelmodeIndex == 1) || (e.labelmodeIndex == 2) || e.labelmodeIndex == 9 || e.labelmodeIndex == 11)
+            if ((tabpage.labelmodeIndex == 0) || (tabpage.labelmodeIndex == 1) || (tabpage.labelmodeIndex == 2) || tabpage.labelmodeIndex == 9 || tabpage.labelmodeIndex == 11)
             {
                 //保存临时模板
-                e.Label.SaveToFile(Application.StartupPath + "\\tbz\\0.tbl");
+                tabpage.Label.SaveToFile(Application.StartupPath + "\\tbz\\0.tbl");
 
                 //生成M3S头
-                e.Label.Package(Application.StartupPath + "\\tbz\\0.lf");//287*136
-                e.Label.PackageESL(Application.StartupPath + "\\tbz\\0.lfesl");//320*136
-                e.Label.PackageOLD(Application.StartupPath + "\\tbz\\0.lf51");
-                e.Label.PackageMap(Application.StartupPath + "\\tbz\\0.lm");
-                e.Label.PackageOLDMap(Application.StartupPath + "\\tbz\\0.lm51");
-                e.Label.GetLogoMap(Application.StartupPath + "\\tbz\\");//生成打印用logo,0.lf.logo??.lm  不具备想ESL转换效果
+                tabpage.Label.Package(Application.StartupPath + "\\tbz\\0.lf");//287*136
+                tabpage.Label.PackageESL(Application.StartupPath + "\\tbz\\0.lfesl");//320*136
+                tabpage.Label.PackageOLD(Application.StartupPath + "\\tbz\\0.lf51");
+                tabpage.Label.PackageMap(Application.StartupPath + "\\tbz\\0.lm");
+                tabpage.Label.PackageOLDMap(Application.StartupPath + "\\tbz\\0.lm51");
+                tabpage.Label.GetLogoMap(Application.StartupPath + "\\tbz\\");//生成打印用logo,0.lf.logo??.lm  不具备想ESL转换效果
 
-                if (e.labelmodeIndex == 2)
+                if (tabpage.labelmodeIndex == 2)
                 {
-                    e.Label.Package320X240ColorData(Application.StartupPath + "\\tbz\\0.cr");//320*240
+                    tabpage.Label.Package320X240ColorData(Application.StartupPath + "\\tbz\\0.cr");//320*240
                 }
 
                 //生成预览图
-                string bkPathLf = Application.StartupPath + "\\LabelPreview\\" + (e.LabelIndex + 1) + ".lf";
-                string bkPathLm = Application.StartupPath + "\\LabelPreview\\" + (e.LabelIndex + 1) + ".lm";
-                string bkPathTbl = Application.StartupPath + "\\LabelPreview\\" + (e.LabelIndex + 1) + ".tbl"; // 保存1~13打印标签模板文件
-                e.Label.SaveToFile(bkPathTbl);
-                e.Label.Package(bkPathLf);
-                e.Label.PackageMap(bkPathLm);
-                e.Label.PackageLogo(Application.StartupPath + "\\LabelPreview\\Logo\\");
+                string bkPathLf = Application.StartupPath + "\\LabelPreview\\" + (tabpage.LabelIndex + 1) + ".lf";
+                string bkPathLm = Application.StartupPath + "\\LabelPreview\\" + (tabpage.LabelIndex + 1) + ".lm";
+                string bkPathTbl = Application.StartupPath + "\\LabelPreview\\" + (tabpage.LabelIndex + 1) + ".tbl"; // 保存1~13打印标签模板文件
+                tabpage.Label.SaveToFile(bkPathTbl);
+                tabpage.Label.Package(bkPathLf);
+                tabpage.Label.PackageMap(bkPathLm);
+                tabpage.Label.PackageLogo(Application.StartupPath + "\\LabelPreview\\Logo\\");
             }
 
-            else if (e.labelmodeIndex == 3 || e.labelmodeIndex == 4 || e.labelmodeIndex == 5 || e.labelmodeIndex == 6 || e.labelmodeIndex == 7 || e.labelmodeIndex == 8 || e.labelmodeIndex == 9 || e.labelmodeIndex == 12 || e.labelmodeIndex == 13)
+            else if (tabpage.labelmodeIndex == 3 || tabpage.labelmodeIndex == 4 || tabpage.labelmodeIndex == 5 || tabpage.labelmodeIndex == 6 || tabpage.labelmodeIndex == 7 || tabpage.labelmodeIndex == 8 || tabpage.labelmodeIndex == 9 || tabpage.labelmodeIndex == 12 || tabpage.labelmodeIndex == 13)
             {
-                string curguid = e.Label.LabelGUID;
+                string curguid = tabpage.Label.LabelGUID;
                 string labelname = text;
 
                 // Every page sharing the current GUID is saved as its own template file named by
@@ -797,22 +785,22 @@ namespace LS2.Class
                         if (page.Label.LabelTempletType == "PromoPrice")
                         {
                             labelname = Pub.systemstringdefine1.IndexOf("PromoPrice");
-                            page.FileName = e.FileName;
+                            page.FileName = tabpage.FileName;
                         }
                         else if (page.Label.LabelTempletType == "MemberPrice")
                         {
                             labelname = Pub.systemstringdefine1.IndexOf("MemberPrice");
-                            page.FileName = e.FileName;
+                            page.FileName = tabpage.FileName;
                         }
                         else if (page.Label.LabelTempletType == "Stockout")
                         {
                             labelname = Pub.systemstringdefine1.IndexOf("Stockout");
-                            page.FileName = e.FileName;
+                            page.FileName = tabpage.FileName;
                         }
                         else if (page.Label.LabelTempletType == "MultiPrice")
                         {
                             labelname = Pub.systemstringdefine1.IndexOf("MultiPrice");
-                            page.FileName = e.FileName;
+                            page.FileName = tabpage.FileName;
                         }
                         page.Pagetab.Text = labelname + "   ";
 
@@ -825,10 +813,10 @@ namespace LS2.Class
             else
             {
                 //保存临时模板
-                e.Label.SaveToFile(Application.StartupPath + "\\tbz\\0.tbl"); //先生成tbz的临时tbl文件 之后再PackageTag()
+                tabpage.Label.SaveToFile(Application.StartupPath + "\\tbz\\0.tbl"); //先生成tbz的临时tbl文件 之后再PackageTag()
                 //生成M3S头
-                e.Label.PackageTag(Application.StartupPath + "\\tbz\\0.lf");
-                e.Label.PackageMap(Application.StartupPath + "\\tbz\\0.lm");
+                tabpage.Label.PackageTag(Application.StartupPath + "\\tbz\\0.lf");
+                tabpage.Label.PackageMap(Application.StartupPath + "\\tbz\\0.lm");
 
             }
             //开始压缩临时模板和格式文件
@@ -841,11 +829,11 @@ namespace LS2.Class
         /// <summary>
         /// 将缓冲区中的数据保存到标签文件（GZ到打印机）
         /// </summary>
-        /// <param name="e"></param>
+        /// <param name="tabpage"></param>
         /// <param name="filename"></param>
-        public void SaveToFileGz(MyTabPage e, string filename)
+        public void SaveToFileGz(MyTabPage tabpage, string filename)
         {
-            e.Label.SaveToFile(filename);
+            tabpage.Label.SaveToFile(filename);
         }
 
         /// <summary>
@@ -855,19 +843,19 @@ namespace LS2.Class
         public void CompressToGz(string filename)
         {
            //gz压缩 调用ICSharp的库
-            zip1.Zip(filename);
+            filezip.Zip(filename);
         }
 
         /// <summary>
         /// 包装两个文件
         /// </summary>
-        /// <param name="e"></param>
+        /// <param name="tabpage"></param>
         /// <param name="labelfilename"></param>
         /// <param name="mapfilename"></param>
-        public void Packagefile(MyTabPage e, string labelfilename, string mapfilename)
+        public void Packagefile(MyTabPage tabpage, string labelfilename, string mapfilename)
         {
-            e.Label.Package(labelfilename);
-            e.Label.PackageMap(mapfilename);
+            tabpage.Label.Package(labelfilename);
+            tabpage.Label.PackageMap(mapfilename);
         }
 
     }
