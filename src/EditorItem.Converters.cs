@@ -260,7 +260,7 @@ namespace LS2.Class
 
         #region 倒置
         //同时反序列化改类型的话需要改下面的枚举（反序列化必须使用枚举）
-        public class PropertyGridComboxItemEddyNNN : ComboboxItemTypeConvert
+        public class PropertyGridComboxItemElementEddy : ComboboxItemTypeConvert
         {
             public override void GetConvertHash()
             {
@@ -493,17 +493,6 @@ namespace LS2.Class
         #endregion
 
         #region 垂直对齐
-
-        //同时反序列化改类型的话需要改下面的枚举（反序列化必须使用枚举）
-        public class PropertyGridComboxItemVerticalAlignNNN : ComboboxItemTypeConvert
-        {
-            public override void GetConvertHash()
-            {
-                _hash.Add(0, Pub.systemstringdefine1.IndexOf("hoTop"));
-                _hash.Add(1, Pub.systemstringdefine1.IndexOf("hoCenter"));
-                _hash.Add(2, Pub.systemstringdefine1.IndexOf("hoBottom"));
-            }
-        }
 
         //同时反序列化改类型的话需要改下面的枚举（反序列化必须使用枚举）
         public class PropertyGridComboxItemVerticalAlign : ComboboxItemTypeConvert

@@ -879,11 +879,11 @@ namespace LS2.Class
                     paint.FakeBoldText = isbold;
 
                     //创建字符位图
-                    string[] chars = text.Split(new string[] { "\r\n" }, StringSplitOptions.None);
+                    string[] lines = text.Split(new string[] { "\r\n" }, StringSplitOptions.None);
                     // The width is measured across the whole text, line breaks included, and every
                     // line shares it. The one pixel added later makes up for the float-to-int
                     // truncation.
-                    float topx = paint.MeasureText(text);
+                    float textwidth = paint.MeasureText(text);
                     var fm = paint.FontMetrics;
                     // Each line is Descent minus Ascent tall, and Ascent is negative. Lines are
                     // spaced by FontSpacing, which also includes leading, so the surface is one
@@ -895,7 +895,7 @@ namespace LS2.Class
                     float starty = -fm.Ascent;
                     // Empty text gives a zero-width surface. SKSurface.Create then returns null
                     // and the null reference lands in the catch block.
-                    SKImageInfo imageInfo = new SKImageInfo((int)topx + 1, (int)(textheight + paint.FontSpacing * (chars.Length - 1)));
+                    SKImageInfo imageInfo = new SKImageInfo((int)textwidth + 1, (int)(textheight + paint.FontSpacing * (lines.Length - 1)));
                     using (SKSurface surface = SKSurface.Create(imageInfo))
                     {
                         //画布
@@ -903,10 +903,10 @@ namespace LS2.Class
                         // The surface is cleared to transparent so only the glyphs carry colour
                         // when the result is composited onto the background.
                         canvasT.Clear(SKColors.Transparent);
-                        foreach (string c in chars)
+                        foreach (string line in lines)
                         {
                             // Lines are split on CRLF only. A bare LF stays inside a line.
-                            canvasT.DrawText(c, -fm.Leading, starty, paint);
+                            canvasT.DrawText(line, -fm.Leading, starty, paint);
                             starty += paint.FontSpacing;
                         }
 
@@ -917,8 +917,7 @@ namespace LS2.Class
                         {
                             // The stream is not disposed: GDI+ reads the image from it for as
                             // long as the returned Bitmap lives.
-                            Bitmap bitmapresult = new Bitmap(new MemoryStream(data.ToArray()));
-                            return bitmapresult;
+                            return new Bitmap(new MemoryStream(data.ToArray()));
                         }
                     }
                 }

@@ -1158,7 +1158,7 @@ namespace LS2.Class
                 b_eddy = (EddyOption)value;
             }
         }
-        [SRDescription("EditorItemEddyDesc"), TypeConverter(typeof(PropertyGridComboxItemEddyNNN))]
+        [SRDescription("EditorItemEddyDesc"), TypeConverter(typeof(PropertyGridComboxItemElementEddy))]
         [SRDisplayName("EditorItemEddy")]
         public int Eddy
         {

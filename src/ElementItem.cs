@@ -197,7 +197,7 @@ namespace LS2.Class
                     if (Pub.labelmodeIndex < 7 || Pub.labelmodeIndex == 9 || Pub.labelmodeIndex == 10)
                     {
                         Bitmap sbmp = new Bitmap(imagefile);
-                        imagemap = ConvertTo24bppTo1bpp(sbmp);
+                        imagemap = Convert24bppTo1bpp(sbmp);
                         sbmp.Dispose();
                         imagefile = Application.StartupPath + "\\temp\\" + DateTime.Now.ToString("yyyyMMddHHmmssfff") + "_1bit.bmp";
                         imagemap.Save(imagefile);
@@ -216,7 +216,7 @@ namespace LS2.Class
         /// Converts a 24-bit image to 1 bit per pixel, setting a pixel when its summed R, G and B
         /// is below 512, i.e. dark pixels become 1.
         /// </summary>
-        public Bitmap ConvertTo24bppTo1bpp(Bitmap SrcImg)
+        public Bitmap Convert24bppTo1bpp(Bitmap SrcImg)
         {
             Bitmap map = new Bitmap(SrcImg.Width, SrcImg.Height, PixelFormat.Format1bppIndexed);
 

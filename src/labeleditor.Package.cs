@@ -82,7 +82,7 @@ namespace LS2.Class
         private Bitmap To1bpp(Bitmap bmp)
         {
             ElementItem converter = new ElementItem(0, 0, 0, "", "", 0, 0, 0, false, LabelDataOption.ldoNULL, false, null);
-            return converter.ConvertTo24bppTo1bpp(bmp);
+            return converter.Convert24bppTo1bpp(bmp);
         }
 
         /// <summary>

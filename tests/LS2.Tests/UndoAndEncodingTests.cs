@@ -129,7 +129,7 @@ namespace LS2.Tests
 
         // A pixel is dark when R+G+B < 512; bit 7 is the leftmost pixel of a byte.
         [Fact]
-        public void ConvertTo24bppTo1bppSetsTheBitsOfDarkPixels()
+        public void Convert24bppTo1bppSetsTheBitsOfDarkPixels()
         {
             Bitmap src = new Bitmap(10, 3, PixelFormat.Format24bppRgb);
             using (Graphics g = Graphics.FromImage(src))
@@ -143,7 +143,7 @@ namespace LS2.Tests
             src.SetPixel(8, 2, Color.FromArgb(0, 0, 255));
 
             ElementItem element = new ElementItem(1, 8, 0, "", "", 0, 10, 3, true, LabelDataOption.ldoNULL, true, null);
-            Bitmap map = element.ConvertTo24bppTo1bpp(src);
+            Bitmap map = element.Convert24bppTo1bpp(src);
 
             Assert.Equal(PixelFormat.Format1bppIndexed, map.PixelFormat);
             BitmapData data = map.LockBits(new Rectangle(0, 0, 10, 3), ImageLockMode.ReadOnly, PixelFormat.Format1bppIndexed);
