@@ -411,18 +411,18 @@ namespace LS2.Class
     public class SRDisplayNameAttribute : DisplayNameAttribute
     {
         private string DisplayKey = "";
-        private inifiles inifile1 = null;
+        private inifiles languageini = null;
         public SRDisplayNameAttribute(string displaykey)
         {
             DisplayKey = displaykey;
-            inifile1 = new inifiles(Pub.CurrentlyLanguage);
+            languageini = new inifiles(Pub.CurrentlyLanguage);
         }
 
         public override string DisplayName
         {
             get
             {
-                return inifile1.IniReadValue("SR", DisplayKey, base.DisplayName);
+                return languageini.IniReadValue("SR", DisplayKey, base.DisplayName);
             }
         }
     }
@@ -433,18 +433,18 @@ namespace LS2.Class
     public class SRDescriptionAttribute : DescriptionAttribute
     {
         private string DescriptionKey = "";
-        private inifiles inifile1 = null;
+        private inifiles languageini = null;
         public SRDescriptionAttribute(string descriptionKey)
         {
             DescriptionKey = descriptionKey;
-            inifile1 = new inifiles(Pub.CurrentlyLanguage);
+            languageini = new inifiles(Pub.CurrentlyLanguage);
         }
 
         public override string Description
         {
             get
             {
-                return inifile1.IniReadValue("SR", DescriptionKey, base.Description);
+                return languageini.IniReadValue("SR", DescriptionKey, base.Description);
             }
         }
     }

@@ -53,11 +53,11 @@ namespace LS2.Class
     /// </summary>
     public class SystemStringDefine
     {
-        private inifiles inifile1;
+        private inifiles languageini;
 
         public SystemStringDefine(string languageFile)
         {
-            inifile1 = new inifiles(languageFile);
+            languageini = new inifiles(languageFile);
         }
 
         /// <summary>
@@ -65,7 +65,7 @@ namespace LS2.Class
         /// </summary>
         public string IndexOf(string key)
         {
-            return inifile1.IniReadValue("SystemString", key, key);
+            return languageini.IniReadValue("SystemString", key, key);
         }
     }
 }
